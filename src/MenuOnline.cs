@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class MenuOnline : MonoBehaviour
+{
+	private UILabel label;
+
+	// Use this for initialization
+	private void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	private void Update ()
+	{
+		
+	}
+	
+	private void OnClick ()
+	{
+		GameObject BtnSelected = UICamera.selectedObject;
+	
+		// Only the game type and Back do anything on this screen.
+		switch (BtnSelected.name) {
+		case "TipoJuegoOL":
+			Utilidades.ClickTipoJuegoOnline (BtnSelected);
+			break;
+		case "CreateOL":																
+			break;						
+		case "JoinGameOL":	
+			break;	
+		case "SearchOL":
+				
+			break;	
+		// Back pops to the last saved mode pair. Both lists must be non-empty.
+		case "Back":
+			AppScript.SetMode (AppScript.appModeList [AppScript.appModeList.Count - 1], true);
+			AppScript.SetUIMode (AppScript.uiModeList [AppScript.uiModeList.Count - 1], true);
+			break;
+		}
+	}	
+}

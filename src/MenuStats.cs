@@ -1,0 +1,78 @@
+using UnityEngine;
+
+public class MenuStats : MonoBehaviour {
+	private GameObject title;
+	private UILabel lblTitle;
+	private UILabel label;
+	// Use this for initialization
+	void Start () {
+		// A failure here is stored in AppScript.Excepcion instead of being thrown.
+		try
+		{
+		string determinante = string.Empty;
+		title = GameObject.Find("StatsTitle");
+		string tituloSt = Localization.Localize("Stats");
+		lblTitle = (UILabel)title.GetComponent(typeof(UILabel));
+		label = (UILabel)AppScript.lblStats.GetComponent(typeof(UILabel));
+		lblTitle.text = tituloSt + ": " + Localization.Localize("Consola");
+		determinante = string.Empty;
+		// Opens on the console view, building the same text as the Console button: one line per
+		// message, prefixed with a dash and colored per message.
+		foreach(Mensaje message in AppScript.partida.MensajesConsola)
+		{
+			determinante = determinante + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
+		}
+		label.text = determinante;
+		}
+		catch(System.Exception ex)
+		{
+		AppScript.Excepcion = ex.Message;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	void OnClick()
+	{
+		GameObject go = UICamera.selectedObject;
+		string determinante = string.Empty;
+		string tituloSt = Localization.Localize("Stats");
+		switch(go.name) 
+		{
+		case "Console": 
+			lblTitle.text = tituloSt + ": " + Localization.Localize("Consola");
+			determinante = string.Empty;
+			foreach(Mensaje message in AppScript.partida.MensajesConsola)
+			{
+				determinante = determinante + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
+			}
+			label.text = determinante;
+			break;
+		case "StatsPartida": 
+			lblTitle.text = tituloSt + ": " + Localization.Localize("StatsPartida");
+			determinante = string.Empty;
+			// One block per player, with a blank line between blocks; two players give two blocks,
+			// and the text ends in two line breaks.
+			foreach(Player player in AppScript.partida.Players)
+			{
+				determinante = determinante + player.StatPartida.TextoEstadisticaPartida + "\r\n\r\n";
+			}
+			label.text = determinante;
+			break;
+		case "StatsTotal": 
+			lblTitle.text = tituloSt + ": " + Localization.Localize("StatsTotal");
+			foreach(Player player in AppScript.partida.Players)
+			{
+				determinante = determinante + player.StatTotal.TextoEstadistica + "\r\n\r\n";
+			}
+			label.text = determinante;
+			break;
+		case "Back": 
+			AppScript.SetMode(AppScript.appModeList[AppScript.appModeList.Count - 1], true);
+			AppScript.SetUIMode(AppScript.uiModeList[AppScript.uiModeList.Count - 1], true);
+			break;
+		}
+	}
+}

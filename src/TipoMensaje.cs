@@ -1,0 +1,9 @@
+/// <summary>
+/// Values count from zero in declaration order, so Ok is the default.
+/// </summary>
+public enum TipoMensaje
+{
+    Ok,
+    OkCancel,
+    SiNo
+}
