@@ -8,5 +8,6 @@ public enum FuncionMensaje
     ReiniciarJuego,
     PerderGanar,
     ContinuarPartida,
-    Error
+    Error,
+    About
 }

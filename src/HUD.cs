@@ -56,7 +56,7 @@ public class HUD
 			pTurno = GameObject.Find("PTurno");
 			
 			
-		// Rows must be added in exactly the order Actualizar writes them. Normal gives 18 rows
+		// Rows must be added in exactly the order Actualizar writes them. Yatzy gives 18 rows
 		// (0..17), Generala 12 (0..11) and MaxiYatzy 23 (0..22). A label missing from the scene
 		// shifts every later row up by one.
 		List<TextMesh> listaId = new List<TextMesh>();
@@ -565,13 +565,13 @@ public class HUD
 	
 	/// <summary>
 	/// Places each cell of the category, max and player columns on the grid. j is the last row
-	/// index for the game type: 17 for Normal, 11 for Generala and 22 otherwise. Rows past j stay
+	/// index for the game type: 17 for Yatzy, 11 for Generala and 22 otherwise. Rows past j stay
 	/// wherever they were.
 	/// </summary>
 	public void Inicializar()
 	{
 		int j = 0;
-		if(AppScript.partida.TipoJuego == TipoJuego.Normal)
+		if(AppScript.partida.TipoJuego == TipoJuego.Yatzy)
 		{
 			j=17;
 		}
@@ -645,7 +645,7 @@ public class HUD
 				lista[i][4].text = Localization.Localize("Cincos");
 				lista[i][5].text = Localization.Localize("Seises");
 				lista[i][6].text = Localization.Localize("Suma");
-				if(AppScript.partida.TipoJuego == TipoJuego.Normal)
+				if(AppScript.partida.TipoJuego == TipoJuego.Yatzy)
 				{
 					lista[i][7].text = Localization.Localize("Bonus");
 					lista[i][8].text = Localization.Localize("Pareja");
@@ -683,7 +683,7 @@ public class HUD
 					lista[i][17].text = Localization.Localize("TriplePareja");
 					lista[i][18].text = Localization.Localize("EscaleraCompleta");
 					lista[i][19].text = Localization.Localize("Castle");
-					lista[i][20].text = Localization.Localize("Tomer");
+					lista[i][20].text = Localization.Localize("Tower");
 					lista[i][21].text = Localization.Localize("MaxiYatzy");
 					lista[i][22].text = Localization.Localize("Total");
 					j = 22;
@@ -715,9 +715,9 @@ public class HUD
 					lista[i][6].text = "105";
 				}
 				
-				// The Normal total adds the upper sum and the rest: 105 + 50 + 12 + 22 + 18 + 24 +
+				// The Yatzy total adds the upper sum and the rest: 105 + 50 + 12 + 22 + 18 + 24 +
 				// 15 + 20 + 28 + 30 + 50 = 374.
-				if(AppScript.partida.TipoJuego == TipoJuego.Normal)
+				if(AppScript.partida.TipoJuego == TipoJuego.Yatzy)
 				{
 					lista[i][7].text = "50";
 					lista[i][8].text = "12";
@@ -778,7 +778,7 @@ public class HUD
 				lista[i][5].text = _player.StatPartida.Res.SeisesStr;
 				lista[i][6].text = _player.StatPartida.Res.SumaStr;
 				
-				if(AppScript.partida.TipoJuego == TipoJuego.Normal)
+				if(AppScript.partida.TipoJuego == TipoJuego.Yatzy)
 				{
 					lista[i][7].text = _player.StatPartida.Res.BonusStr;
 					lista[i][8].text = _player.StatPartida.Res.ParejaStr;

@@ -97,9 +97,8 @@ public class Partida
 
     public bool isHuman
     {
-        // Reads players, not PlayersJuego, with the same turno; once the play order is rotated or
-        // a slot is skipped, the two lists can disagree at that index.
-        get { return players[turno].Tipo == TipoPlayer.Human; }
+        // The player whose turn it is, in play order.
+        get { return JugadorActual.Tipo == TipoPlayer.Human; }
     }
 
     public bool Comenzada
@@ -179,6 +178,7 @@ public class Partida
     {
         foreach(Player player in this.Players)
         {
+            player.RemoveDados();
         }
     }
     public void ActualizarBotonera()
@@ -275,13 +275,43 @@ public class Partida
             }
         }
     }
+    /// <summary>
+    /// Adds the finished match into every playing seat's career totals, once: the first of the
+    /// ranking wins, the others lose, and the game type is counted.
+    /// </summary>
     public void ConsolidarPartida()
     {
+        if (estadisticasAfianzadas)
+            return;
+        Player ganador = Clasificacion[0];
+        foreach (Player player in PlayersJuego)
+        {
+            player.AfianzarEstadisticas();
+            if (player == ganador)
+                player.StatTotal.PartidasGanadas++;
+            else
+                player.StatTotal.PartidasPerdidas++;
+            switch (TipoJuego)
+            {
+                case TipoJuego.Yatzy:
+                    player.StatTotal.PartidasYatzy++;
+                    break;
+                case TipoJuego.Generala:
+                    player.StatTotal.PartidasGenerala++;
+                    break;
+                case TipoJuego.MaxiYatzy:
+                    player.StatTotal.PartidasMaxiYatzy++;
+                    break;
+            }
+        }
+        estadisticasAfianzadas = true;
+        ActualizarEstadisticas();
     }
     public void ActualizarColorBotonera(ColorJuego color)
     {
         for (int i = 0; i < 21; i++ )
         {
+            Utilidades.EstablecerColorBoton(AppScript.botonera[i], color);
         }
     }
     public void InicializarValoresBotonera()

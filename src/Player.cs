@@ -185,29 +185,24 @@ public class Player
             }
             else
             {
-                cat25 = Utilidades.JuntarRatioCompletado();
+                List<float> libres = Utilidades.JuntarRatioCompletado();
+                cat25.AddRange(libres);
                 cat25.Sort();
                 cat25.Reverse();
-                // Sorted from highest to lowest ratio. A failed Acierto roll takes the second-best
-                // category instead, and only if that one has a ratio above 0.
+                // Sorted from highest to lowest ratio, looked up among the categories not yet
+                // used. A failed Acierto roll takes the second-best category instead, and only if
+                // that one has a ratio above 0; otherwise it keeps the best one.
                 if (cat25[0] > 0)
                 {
-                    if (this.Acierto())
+                    valor = libres.IndexOf(cat25[0]);
+                    if (!this.Acierto() && cat25[1] > 0)
                     {
-                        valor = AppScript.partida.ratiosTirada.IndexOf(cat25[0]);
-                    }
-                    else
-                    {
-                        if (cat25[1] > 0)
-                        {
-                            valor = AppScript.partida.ratiosTirada.IndexOf(cat25[1]);
-                        }
+                        valor = libres.IndexOf(cat25[1]);
                     }
                 }
             }
             // Scores at once if the target category has points and it is not a number category or
-            // category 15 also has points. If neither branch set valor, it is still -1 here, and
-            // indexing with -1 throws.
+            // category 15 also has points.
             if (AppScript.partida.valoresTirada[valor] > 0)
             {
                 if (valor > 5 || AppScript.partida.valoresTirada[15] > 0)
@@ -284,9 +279,9 @@ public class Player
         res = sumatorio.IndexOf(copiayOrden[0]);
         if (!this.Acierto())
         {
-            // A miss falls back to the second-best category only if it has a ratio above 0;
-            // otherwise it keeps the best one.
-            if (AppScript.partida.ratiosTirada[sumatorio.IndexOf(copiayOrden[1])] > 0)
+            // A miss falls back to the second-best category only if it is open with a ratio above
+            // 0; otherwise it keeps the best one.
+            if (copiayOrden[1] > 0)
             {
                 res = sumatorio.IndexOf(copiayOrden[1]);
             }

@@ -68,7 +68,10 @@ public static class WP8Statics
 
     public static void EnableAd()
     {
-        
+        if (EnableAdHandle != null)
+        {
+            EnableAdHandle(null, null);
+        }
     }
 
     public static void DisableAd()

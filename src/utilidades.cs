@@ -616,7 +616,7 @@ public static class Utilidades
                     posCat = ronda - 1;
                     break;
                 // Rounds 7 and 8 map to 9 and 10 (Poker, Full), round 9 to 13 (Escalera) and round
-                // 10 to 16.
+                // 10 to 15 (Generala).
                 case 7:
                 case 8:
                     posCat = ronda + 2;
@@ -625,7 +625,7 @@ public static class Utilidades
                     posCat = ronda + 4;
                     break;
                 case 10:
-                    posCat = ronda + 6;
+                    posCat = ronda + 5;
                     break;
             }
         }
