@@ -117,6 +117,9 @@ public class AppScript : MonoBehaviour
 		MarcarOpcion ("FxSounds", opciones.FxSounds);
 		MarcarOpcion ("Music", opciones.Music);
 		MarcarOpcion ("EnOrden", opciones.Orden);
+		MostrarEleccion ("Dificultad", "Dificultad" + (int)opciones.Dificultad);
+		MostrarEleccion ("TipoDados", "TipoDado" + (int)opciones.tipoDado);
+		MostrarEleccion ("TipoJuego", "TipoJuego" + (int)opciones.tipoJuego);
 		GameObject.Find ("FxVol").GetComponent<UISlider> ().value = opciones.FxVolume;
 		GameObject.Find ("MusicVol").GetComponent<UISlider> ().value = opciones.MusicVolume;
 
@@ -319,10 +322,18 @@ public class AppScript : MonoBehaviour
 	{
 		GameObject.Find (nombre).GetComponent<UIToggle> ().value = valor;
 	}
+
+	/// <summary>Shows a choice on its button's sprite and label, as Utilidades' Click methods do.</summary>
+	private static void MostrarEleccion (string nombre, string valor)
+	{
+		GameObject boton = GameObject.Find (nombre);
+		((UISprite)boton.GetComponentInChildren (typeof(UISprite))).spriteName = valor;
+		((UILabel)boton.GetComponentInChildren (typeof(UILabel))).text = Localization.Localize (valor);
+	}
 	#endregion
 
 	#region Partida
-	/// <summary>A new match from the options, keeping the seats' lifetime statistics and panels.</summary>
+	/// <summary>A new match from the options, keeping the seats as set and their lifetime statistics and panels.</summary>
 	public static void NuevaPartida ()
 	{
 		partida = CrearPartida (partida);
@@ -335,6 +346,7 @@ public class AppScript : MonoBehaviour
 		nueva.Turno = -1;
 		for (int i = 0; anterior != null && i < nueva.Players.Count; i++) {
 			Player player = nueva.Players [i];
+			player.Tipo = anterior.Players [i].Tipo;
 			player.StatTotal = anterior.Players [i].StatTotal;
 			player.StatTotal.Jugador = player;
 			player.StatTotal.Res.Jugador = player;
@@ -343,9 +355,15 @@ public class AppScript : MonoBehaviour
 		return nueva;
 	}
 
-	/// <summary>The same seats start again from the draw, with empty sheets.</summary>
+	/// <summary>
+	/// The same seats start again from the draw, with empty sheets. The game options screen sets
+	/// the match's type, dice and difficulty: they become the options the next match starts from.
+	/// </summary>
 	public static void ReiniciarPartida ()
 	{
+		opciones.tipoJuego = partida.TipoJuego;
+		opciones.tipoDado = partida.TipoDado;
+		opciones.Dificultad = partida.Dificultad;
 		partida.LimpiarTablero ();
 		partida.ReiniciarJugadores ();
 		partida.Turno = -1;

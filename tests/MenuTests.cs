@@ -179,6 +179,7 @@ public class MenuTests : HostTest
 		Assert.Equal(UIMode.GameOptions, AppScript.uiMode);
 		Assert.Empty(Dice.allDice);
 		Assert.False(AppScript.partida.Comenzada);
+		Assert.Equal(TipoPlayer.No, AppScript.partida.Players[3].Tipo);
 	}
 
 	static string[] Botones()

@@ -37,7 +37,7 @@ public class PersistenceTests : HostTest
 	public void SettingsAndLifetimeStatistics_AreKeptForTheNextRun()
 	{
 		Click("Options", "VideoOptions", "Effects", "Back", "AudioOptions", "Music", "Back", "Back");
-		Click("NewGame", "EnOrden", "btn2", "btn3", "btn4", "PlayGamePlayers");
+		Click("NewGame", "TipoJuego", "EnOrden", "btn2", "btn3", "btn4", "PlayGamePlayers");
 		host.Run();
 		JugarHastaElFinal();
 		Reiniciar();
@@ -46,6 +46,9 @@ public class PersistenceTests : HostTest
 		Assert.True(AppScript.opciones.Orden);
 		Click("Stats", "StatsTotal");
 		Assert.Contains("Games played: 1", Texto("lblStats"));
-		Assert.Equal(1, AppScript.partida.Players[0].StatTotal.PartidasYatzy);
+		Assert.Equal(1, AppScript.partida.Players[0].StatTotal.PartidasGenerala);
+		Click("Back", "NewGame");
+		Assert.Equal("Generala", Texto("TipoJuego"));
+		Assert.Equal(TipoJuego.Generala, AppScript.partida.TipoJuego);
 	}
 }
