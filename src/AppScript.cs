@@ -374,11 +374,7 @@ public class AppScript : MonoBehaviour
 		categoriaElegida = -1;
 		touchstate = TouchState.Idle;
 		gameMode = GameState.Inicio;
-		partida.InicializarValoresBotonera ();
-		Utilidades.OcultarBotonera ();
-		ColocarPaneles ();
-		ActualizarMarcadores ();
-		actualizarConsola = true;
+		PrepararMesa ();
 	}
 
 	/// <summary>The saved game, read into a fresh match, goes on from its turn.</summary>
@@ -391,16 +387,17 @@ public class AppScript : MonoBehaviour
 		hud = new HUD ();
 		hud.Inicializar ();
 		partida.ActualizarBotonera ();
-		partida.InicializarValoresBotonera ();
-		Utilidades.OcultarBotonera ();
-		ColocarPaneles ();
-		ActualizarMarcadores ();
-		actualizarConsola = true;
+		PrepararMesa ();
 	}
 
-	/// <summary>Playing seats' panels come down to their place; the others are put away.</summary>
-	private static void ColocarPaneles ()
+	/// <summary>
+	/// The table for a match that starts or goes on: empty score buttons, the bar hidden, playing
+	/// seats' panels coming down to their place and the others put away, and every display updated.
+	/// </summary>
+	private static void PrepararMesa ()
 	{
+		partida.InicializarValoresBotonera ();
+		Utilidades.OcultarBotonera ();
 		for (int i = 0; i < partida.Players.Count; i++) {
 			PHud panel = partida.Players [i].pHud;
 			if (!partida.PlayersJuego.Contains (partida.Players [i])) {
@@ -410,6 +407,8 @@ public class AppScript : MonoBehaviour
 				panel.endPosition = casaPaneles [i];
 			}
 		}
+		ActualizarMarcadores ();
+		actualizarConsola = true;
 	}
 
 	private static void ActualizarMarcadores ()

@@ -18,12 +18,10 @@ namespace TouchScript.Events
 	public class GestureStateChangeEventArgs : EventArgs
 	{
 		public Gestures.Gesture.GestureState State { get; set; }
-		public Gestures.Gesture.GestureState PreviousState { get; private set; }
 
-		public GestureStateChangeEventArgs(Gestures.Gesture.GestureState state, Gestures.Gesture.GestureState previousState)
+		public GestureStateChangeEventArgs(Gestures.Gesture.GestureState state)
 		{
 			State = state;
-			PreviousState = previousState;
 		}
 	}
 }
@@ -49,7 +47,7 @@ namespace TouchScript.Gestures
 		/// <summary>Moves to the state and tells the handlers; what a handler leaves in the event stays.</summary>
 		protected void SetState(GestureState state)
 		{
-			GestureStateChangeEventArgs e = new GestureStateChangeEventArgs(state, State);
+			GestureStateChangeEventArgs e = new GestureStateChangeEventArgs(state);
 			State = state;
 			if (StateChanged != null) StateChanged(this, e);
 			State = e.State;

@@ -160,7 +160,6 @@ namespace UnityEngine
 		/// <summary>What was logged, for a host to show.</summary>
 		public static readonly List<string> Logged = new List<string>();
 
-		public static void Log(object message) { Logged.Add(message.ToString()); }
 		public static void LogException(Exception e) { Logged.Add(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace); }
 	}
 
