@@ -277,12 +277,15 @@ public class AppScript : MonoBehaviour
 	}
 
 	#region Modes
-	/// <summary>With volver false the current mode is remembered; with true the last one is forgotten.</summary>
+	/// <summary>
+	/// With volver false the current mode is remembered; with true the last one is forgotten.
+	/// A dialog is never remembered: leaving it for the screen that opened it is a Back.
+	/// </summary>
 	public static void SetMode (AppMode modo, bool volver)
 	{
-		if (volver) {
+		if (volver || (appMode == AppMode.Msg && modo == Dialogo.Modo)) {
 			appModeList.RemoveAt (appModeList.Count - 1);
-		} else {
+		} else if (appMode != AppMode.Msg) {
 			appModeList.Add (appMode);
 		}
 		appMode = modo;
@@ -291,9 +294,9 @@ public class AppScript : MonoBehaviour
 	/// <summary>As SetMode, and shows that mode's panel only. Leaving an option screen saves the options.</summary>
 	public static void SetUIMode (UIMode modo, bool volver)
 	{
-		if (volver) {
+		if (volver || (uiMode == UIMode.Msg && modo == Dialogo.UIModo)) {
 			uiModeList.RemoveAt (uiModeList.Count - 1);
-		} else {
+		} else if (uiMode != UIMode.Msg) {
 			uiModeList.Add (uiMode);
 		}
 		if (modo != uiMode && (uiMode == UIMode.Opciones || uiMode == UIMode.Video || uiMode == UIMode.Audio || uiMode == UIMode.GameOptions)) {

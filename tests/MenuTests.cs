@@ -170,7 +170,9 @@ public class MenuTests : HostTest
 		Assert.Equal(new[] { "SiMsg", "NoMsg" }, Botones());
 		Click("NoMsg");
 		Assert.Equal(UIMode.Pause, AppScript.uiMode);
-		Click("MainMenu", "NewGame");
+		Click("Back");
+		Assert.Equal(UIMode.Game, AppScript.uiMode);
+		Click("Pause", "MainMenu", "NewGame");
 		Assert.Equal(new[] { "AceptarMsg", "CancelarMsg" }, Botones());
 		Click("CancelarMsg");
 		Assert.Equal(UIMode.Main, AppScript.uiMode);
@@ -180,6 +182,11 @@ public class MenuTests : HostTest
 		Assert.Empty(Dice.allDice);
 		Assert.False(AppScript.partida.Comenzada);
 		Assert.Equal(TipoPlayer.No, AppScript.partida.Players[3].Tipo);
+		Click("btn1", "PlayGamePlayers");
+		Assert.Equal(new[] { "AceptarMsgSolo" }, Botones());
+		Click("AceptarMsgSolo", "Back");
+		Assert.Equal(UIMode.Main, AppScript.uiMode);
+		Assert.Equal(AppMode.Menu, AppScript.appMode);
 	}
 
 	static string[] Botones()
