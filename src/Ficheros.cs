@@ -252,6 +252,7 @@ public static class Ficheros
             TipoJuego tipoJuego = (TipoJuego)Int32.Parse(mydoc.Element("tipoJuego").Value.Trim());
             AppScript.partida.TipoJuego = tipoJuego;
             AppScript.partida.Dificultad = (Dificultad)Int32.Parse(mydoc.Element("dificultad").Value.Trim());
+            AppScript.partida.TipoDado = (TipoDado)Int32.Parse(mydoc.Element("tipoDado").Value.Trim());
             // The saved value is rounded to whole seconds by GuardarPartida, so a time of 12.6
             // comes back as 13.
             AppScript.partida.Segundos = Single.Parse(mydoc.Element("segundos").Value.Trim());

@@ -109,7 +109,7 @@ public class PHud
 				hudMovement = AppScript.dadoMovementSpeed;
 			if (Panel != null) {								
 				float distance = Vector3.Distance (startPosition, endPosition);
-				// Adds a semicircular lift on top of the slerp. The lift is 0 at both ends and
+				// Adds a semicircular lift on top of the straight line. The lift is 0 at both ends and
 				// half the distance at the midpoint. For example, with a distance of 4 and val
 				// 0.25: val_2 = 1, so plus = sqrt(4 - 1) ≈ 1.73.
 				float base_ = distance / 2;
@@ -119,7 +119,7 @@ public class PHud
 					val_2 = (val * distance) - base_;
 				}
 				float plus = Math.Abs ((float)Math.Sqrt (base_ * base_ - val_2 * val_2));
-				Panel.transform.position = Vector3.Slerp (startPosition, endPosition, hudMovement / AppScript.dadoMovementSpeed) + new Vector3 (0, plus, 0);																	
+				Panel.transform.position = Vector3.Lerp (startPosition, endPosition, hudMovement / AppScript.dadoMovementSpeed) + new Vector3 (0, plus, 0);																	
 			}
 
 			// The exact comparison holds because of the clamp above. The fields are then reset so

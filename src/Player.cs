@@ -202,8 +202,8 @@ public class Player
                 }
             }
             // Scores at once if the target category has points and it is not a number category or
-            // category 15 also has points.
-            if (AppScript.partida.valoresTirada[valor] > 0)
+            // category 15 also has points. With no target (-1) every die rolls again.
+            if (valor >= 0 && AppScript.partida.valoresTirada[valor] > 0)
             {
                 if (valor > 5 || AppScript.partida.valoresTirada[15] > 0)
                 {
@@ -277,6 +277,11 @@ public class Player
         copiayOrden.Reverse();
         // IndexOf returns the first match, so on equal scores the lower category index wins.
         res = sumatorio.IndexOf(copiayOrden[0]);
+        // With nothing scoring above 0, the first open category of this game type is scratched.
+        for (int ronda = 1; copiayOrden[0] == 0 && StatPartida.Res.Marcas[res] && ronda <= AppScript.partida.NumMaxRondas; ronda++)
+        {
+            res = Utilidades.CategoriaRonda(ronda);
+        }
         if (!this.Acierto())
         {
             // A miss falls back to the second-best category only if it is open with a ratio above

@@ -73,13 +73,13 @@ public class RollingDie
 				// With a distance of 4 and progress 0.25, c1=2 and centro2x=1, so
 				// h=sqrt(4-1)≈1.73. At both ends h is 0, and it peaks at c1 halfway.
 				float h = (float)System.Math.Abs((float)System.Math.Sqrt(c1*c1 - centro2x*centro2x));
-				gameObject.transform.position = Vector3.Slerp(startPosition, endPosition, dadoMovement / AppScript.dadoMovementSpeed) + new Vector3(0, h, 0);
+				gameObject.transform.position = Vector3.Lerp(startPosition, endPosition, dadoMovement / AppScript.dadoMovementSpeed) + new Vector3(0, h, 0);
 			}
 
 			if (dadoMovement == AppScript.dadoMovementSpeed) {
 				// Locked dice stay kinematic after arriving, so physics does not move them off
 				// their spot.
-				if (!blocked && gameObject.rigidbody != null) {
+				if (!blocked && gameObject != null && gameObject.rigidbody != null) {
 					gameObject.rigidbody.isKinematic = false;
 					gameObject.rigidbody.WakeUp();
 				}

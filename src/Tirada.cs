@@ -139,8 +139,6 @@ public class Tirada {
 			resultados.Add("(");
 			resultadosTot.Add(0);
 
-			// iTir, resultados and resultadosTot are kept per player and are not reset between
-			// that player's rolls, so every roll line shows running figures for all rolls so far.
 			int iTir = 0;
 		
 			textoEstadistica += Localization.Localize("Jugador") + " " + (indiceResultados + 1).ToString() + ": " + player.Nombre + "\r\n";
@@ -151,7 +149,10 @@ public class Tirada {
                 // The "d" format is the short date pattern of the current culture.
                 textoEstadistica += Localization.Localize("TiradaFecha") + ": " + tir.Fecha.ToString("d") + "\r\n";
                 textoEstadistica += Localization.Localize("TiradaResultado") + ": ";
-
+				// Each roll line shows that roll's own total, dice count and dice.
+				resultados[indiceResultados] = "(";
+				resultadosTot[indiceResultados] = 0;
+				iTir = 0;
                 
 				foreach(TiradaDado td in tir.Tiradas)
 				{
@@ -165,8 +166,7 @@ public class Tirada {
 				}
 				textoEstadistica+= iTir;
 				resultados[indiceResultados]+= ")";
-				// The string is exactly "()" only while the player has no dice recorded yet. Once
-				// a die is added, it never returns to "()".
+				// The string is exactly "()" only for a roll with no dice recorded.
 				if(resultados[indiceResultados] != "()")
 				{
 					textoEstadistica+= " - " + resultadosTot[indiceResultados] + resultados[indiceResultados] +"\r\n\r\n";

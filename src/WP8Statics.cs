@@ -39,12 +39,18 @@ public static class WP8Statics
 
     public static void FireOpenApp()
     {
-        OpenAppHandle(null, null);
+        if (OpenAppHandle != null)
+        {
+            OpenAppHandle(null, null);
+        }
     }
 
     public static void FireOpenProApp(string url)
     {
-        OpenProAppHandle(url, null);
+        if (OpenProAppHandle != null)
+        {
+            OpenProAppHandle(url, null);
+        }
     }
 
     public static void FireSaveFile(string file, byte[] content)

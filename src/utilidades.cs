@@ -772,7 +772,7 @@ public static class Utilidades
         // offset of two from Turno.
         Utilidades.CrearEfecto(nombreEfecto,
             AppScript.hud.lista[AppScript.partida.Turno + 2][catTexto].transform.position + new Vector3(0.15f, 0f, 0f),
-            new Quaternion(90f, 0f, 0f, 0f));
+            Quaternion.Euler(90f, 0f, 0f));
         Sonido.sonarFX(1);
     }
 }

@@ -216,6 +216,8 @@ public class GameTests : HostTest
 	{
 		System.Collections.Generic.List<object> oidos = new System.Collections.Generic.List<object>();
 		System.EventHandler oir = (s, e) => oidos.Add(s ?? "ad");
+		WP8Statics.FireOpenApp();
+		WP8Statics.FireOpenProApp("http://pro");
 		WP8Statics.EnableAdHandle += oir;
 		WP8Statics.DisableAdHandle += oir;
 		WP8Statics.OpenUrlHandle += oir;

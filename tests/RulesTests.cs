@@ -80,6 +80,16 @@ public class RulesTests : HostTest
 	}
 
 	[Fact]
+	public void RollHistory_ShowsEachRollsOwnTotalAndDice()
+	{
+		Player p = partida.Players[0];
+		Tirar(p, 1, 2);
+		string texto = Tirar(p, 6).Estadistica();
+		Assert.Contains("Result: 3 - 2(1, 2)\r\n", texto);
+		Assert.Contains("Result: 6 - 1(6)\r\n", texto);
+	}
+
+	[Fact]
 	public void Turn_IsHumanAsksThePlayerWhoseTurnItIs()
 	{
 		partida.PlayersJuego.Reverse();

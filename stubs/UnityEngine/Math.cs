@@ -34,26 +34,11 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
-		}
-
-		/// <summary>Turns the direction of a toward b along the arc, and its length linearly.</summary>
-		public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float la = a.magnitude, lb = b.magnitude;
-			if (la < 1e-6f || lb < 1e-6f) return Lerp(a, b, t);
-			Vector3 ua = a * (1f / la), ub = b * (1f / lb);
-			double angulo = Math.Acos(Mathf.Clamp(Dot(ua, ub), -1f, 1f));
-			if (angulo < 1e-4 || Math.PI - angulo < 1e-4) return Lerp(a, b, t);
-			double s = Math.Sin(angulo);
-			Vector3 dir = ua * (float)(Math.Sin((1 - t) * angulo) / s) + ub * (float)(Math.Sin(t * angulo) / s);
-			return dir * (la + (lb - la) * t);
 		}
 
 		public override bool Equals(object o) { return o is Vector3 && this == (Vector3)o; }
