@@ -38,9 +38,9 @@ public static class Ficheros
             XElement players = mydoc.Element("Players");
             // Descendants finds Player elements at any depth below Players, not just direct
             // children.
-            IEnumerable<XElement> w1 = players.Descendants("Player").Select(c => c);
+            IEnumerable<XElement> elementosPlayer = players.Descendants("Player").Select(c => c);
             int i = 0;
-            foreach (XElement w2 in w1)
+            foreach (XElement elementoPlayer in elementosPlayer)
             {
                 // Players must already hold at least as many entries as the file has Player
                 // elements. Otherwise this index throws, the catch runs, and the remaining players
@@ -49,39 +49,39 @@ public static class Ficheros
                 // Values are trimmed because the writer puts each value on its own line between
                 // the tags, so the text includes the surrounding newlines. For example "\n3\n"
                 // trims to "3".
-                player.Id = Int32.Parse(w2.Element("id").Value.Trim());
-                player.Color = (ColorJuego)Int32.Parse(w2.Element("color").Value.Trim());
-                player.StatTotal.PartidasGanadas = Int32.Parse(w2.Element("partidasGanadas").Value.Trim());
-                player.StatTotal.PartidasPerdidas = Int32.Parse(w2.Element("partidasPerdidas").Value.Trim());
-                player.StatTotal.PartidasYatzy = Int32.Parse(w2.Element("partidasYatzy").Value.Trim());
-                player.StatTotal.PartidasGenerala = Int32.Parse(w2.Element("partidasGenerala").Value.Trim());
-                player.StatTotal.PartidasMaxiYatzy = Int32.Parse(w2.Element("partidasMaxiYatzy").Value.Trim());
+                player.Id = Int32.Parse(elementoPlayer.Element("id").Value.Trim());
+                player.Color = (ColorJuego)Int32.Parse(elementoPlayer.Element("color").Value.Trim());
+                player.StatTotal.PartidasGanadas = Int32.Parse(elementoPlayer.Element("partidasGanadas").Value.Trim());
+                player.StatTotal.PartidasPerdidas = Int32.Parse(elementoPlayer.Element("partidasPerdidas").Value.Trim());
+                player.StatTotal.PartidasYatzy = Int32.Parse(elementoPlayer.Element("partidasYatzy").Value.Trim());
+                player.StatTotal.PartidasGenerala = Int32.Parse(elementoPlayer.Element("partidasGenerala").Value.Trim());
+                player.StatTotal.PartidasMaxiYatzy = Int32.Parse(elementoPlayer.Element("partidasMaxiYatzy").Value.Trim());
                 // If several stats blocks exist, the last one wins. If there is none, the Res
                 // counters keep their previous values.
-                IEnumerable<XElement> w3 = w2.Descendants("stats").Select(d => d);
-                foreach (XElement w4 in w3)
+                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats").Select(d => d);
+                foreach (XElement elementoStats in elementosStats)
                 {
-                    player.StatTotal.Res.Unos = Int32.Parse(w4.Element("unos").Value.Trim());
-                    player.StatTotal.Res.Doses = Int32.Parse(w4.Element("doses").Value.Trim());
-                    player.StatTotal.Res.Treses = Int32.Parse(w4.Element("treses").Value.Trim());
-                    player.StatTotal.Res.Cuatros = Int32.Parse(w4.Element("cuatros").Value.Trim());
-                    player.StatTotal.Res.Cincos = Int32.Parse(w4.Element("cincos").Value.Trim());
-                    player.StatTotal.Res.Seises = Int32.Parse(w4.Element("seises").Value.Trim());
-                    player.StatTotal.Res.Pareja = Int32.Parse(w4.Element("pareja").Value.Trim());
-                    player.StatTotal.Res.DoblePareja = Int32.Parse(w4.Element("doblePareja").Value.Trim());
-                    player.StatTotal.Res.Trio = Int32.Parse(w4.Element("trio").Value.Trim());
-                    player.StatTotal.Res.Poker = Int32.Parse(w4.Element("poker").Value.Trim());
-                    player.StatTotal.Res.Full = Int32.Parse(w4.Element("full").Value.Trim());
-                    player.StatTotal.Res.EscaleraPeq = Int32.Parse(w4.Element("escaleraPeq").Value.Trim());
-                    player.StatTotal.Res.EscaleraGrande = Int32.Parse(w4.Element("escaleraGrande").Value.Trim());
-                    player.StatTotal.Res.Escalera = Int32.Parse(w4.Element("escalera").Value.Trim());
-                    player.StatTotal.Res.Yatzy = Int32.Parse(w4.Element("yatzy").Value.Trim());
-                    player.StatTotal.Res.Chance = Int32.Parse(w4.Element("chance").Value.Trim());
-                    player.StatTotal.Res.TriplePareja = Int32.Parse(w4.Element("triplePareja").Value.Trim());
-                    player.StatTotal.Res.EscaleraCompleta = Int32.Parse(w4.Element("escaleraCompleta").Value.Trim());
-                    player.StatTotal.Res.Castle = Int32.Parse(w4.Element("castle").Value.Trim());
-                    player.StatTotal.Res.Tower = Int32.Parse(w4.Element("tower").Value.Trim());
-                    player.StatTotal.Res.MaxiYatzy = Int32.Parse(w4.Element("maxiYatzy").Value.Trim());
+                    player.StatTotal.Res.Unos = Int32.Parse(elementoStats.Element("unos").Value.Trim());
+                    player.StatTotal.Res.Doses = Int32.Parse(elementoStats.Element("doses").Value.Trim());
+                    player.StatTotal.Res.Treses = Int32.Parse(elementoStats.Element("treses").Value.Trim());
+                    player.StatTotal.Res.Cuatros = Int32.Parse(elementoStats.Element("cuatros").Value.Trim());
+                    player.StatTotal.Res.Cincos = Int32.Parse(elementoStats.Element("cincos").Value.Trim());
+                    player.StatTotal.Res.Seises = Int32.Parse(elementoStats.Element("seises").Value.Trim());
+                    player.StatTotal.Res.Pareja = Int32.Parse(elementoStats.Element("pareja").Value.Trim());
+                    player.StatTotal.Res.DoblePareja = Int32.Parse(elementoStats.Element("doblePareja").Value.Trim());
+                    player.StatTotal.Res.Trio = Int32.Parse(elementoStats.Element("trio").Value.Trim());
+                    player.StatTotal.Res.Poker = Int32.Parse(elementoStats.Element("poker").Value.Trim());
+                    player.StatTotal.Res.Full = Int32.Parse(elementoStats.Element("full").Value.Trim());
+                    player.StatTotal.Res.EscaleraPeq = Int32.Parse(elementoStats.Element("escaleraPeq").Value.Trim());
+                    player.StatTotal.Res.EscaleraGrande = Int32.Parse(elementoStats.Element("escaleraGrande").Value.Trim());
+                    player.StatTotal.Res.Escalera = Int32.Parse(elementoStats.Element("escalera").Value.Trim());
+                    player.StatTotal.Res.Yatzy = Int32.Parse(elementoStats.Element("yatzy").Value.Trim());
+                    player.StatTotal.Res.Chance = Int32.Parse(elementoStats.Element("chance").Value.Trim());
+                    player.StatTotal.Res.TriplePareja = Int32.Parse(elementoStats.Element("triplePareja").Value.Trim());
+                    player.StatTotal.Res.EscaleraCompleta = Int32.Parse(elementoStats.Element("escaleraCompleta").Value.Trim());
+                    player.StatTotal.Res.Castle = Int32.Parse(elementoStats.Element("castle").Value.Trim());
+                    player.StatTotal.Res.Tower = Int32.Parse(elementoStats.Element("tower").Value.Trim());
+                    player.StatTotal.Res.MaxiYatzy = Int32.Parse(elementoStats.Element("maxiYatzy").Value.Trim());
                 }
                 i += 1;
             }
@@ -258,25 +258,25 @@ public static class Ficheros
             AppScript.partida.Segundos = Single.Parse(mydoc.Element("segundos").Value.Trim());
             XElement mensajes = mydoc.Element("MensajesConsola");
             XElement players = mydoc.Element("Players");
-            IEnumerable<XElement> s1 = mensajes.Descendants("mensajeConsola").Select(c => c);
-            foreach (XElement s2 in s1)
+            IEnumerable<XElement> elementosMensaje = mensajes.Descendants("mensajeConsola").Select(c => c);
+            foreach (XElement elementoMensaje in elementosMensaje)
             {
                 Mensaje msg = new Mensaje();
-                msg.Texto = s2.Element("texto").Value.Trim();
-                msg.Color = (ColorJuego)Int32.Parse(s2.Element("color").Value.Trim());
+                msg.Texto = elementoMensaje.Element("texto").Value.Trim();
+                msg.Color = (ColorJuego)Int32.Parse(elementoMensaje.Element("color").Value.Trim());
                 // Messages go through NuevoMensaje rather than being added to the list directly,
                 // in document order.
                 AppScript.partida.NuevoMensaje(msg);
             }
-            IEnumerable<XElement> w1 = players.Descendants("Player").Select(c => c);
+            IEnumerable<XElement> elementosPlayer = players.Descendants("Player").Select(c => c);
             int i = 0;
-            foreach (XElement w2 in w1)
+            foreach (XElement elementoPlayer in elementosPlayer)
             {
                 // As with the statistics, the n-th Player element fills Players[n]. The Id read
                 // next is what the play order below refers to.
                 Player player = AppScript.partida.Players[i];
-                player.Id = Int32.Parse(w2.Element("id").Value.Trim());
-				player.Nombre = w2.Element("nombre").Value.Trim();
+                player.Id = Int32.Parse(elementoPlayer.Element("id").Value.Trim());
+				player.Nombre = elementoPlayer.Element("nombre").Value.Trim();
 				// Only Ids 1 to 5 have a name field to update. Any other Id still sets
 				// player.Nombre but leaves the text fields unchanged.
 				switch(player.Id)
@@ -300,76 +300,76 @@ public static class Ficheros
 				}
 				
 				
-                player.Color = (ColorJuego)Int32.Parse(w2.Element("color").Value.Trim());
-                player.Tipo = (TipoPlayer)Int32.Parse(w2.Element("tipo").Value.Trim());
-                IEnumerable<XElement> w3 = w2.Descendants("stats").Select(d => d);
-                foreach (XElement w4 in w3)
+                player.Color = (ColorJuego)Int32.Parse(elementoPlayer.Element("color").Value.Trim());
+                player.Tipo = (TipoPlayer)Int32.Parse(elementoPlayer.Element("tipo").Value.Trim());
+                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats").Select(d => d);
+                foreach (XElement elementoStats in elementosStats)
                 {
-                    player.StatPartida.Res.Unos = Int32.Parse(w4.Element("unos").Value.Trim());
-                    player.StatPartida.Res.Doses = Int32.Parse(w4.Element("doses").Value.Trim());
-                    player.StatPartida.Res.Treses = Int32.Parse(w4.Element("treses").Value.Trim());
-                    player.StatPartida.Res.Cuatros = Int32.Parse(w4.Element("cuatros").Value.Trim());
-                    player.StatPartida.Res.Cincos = Int32.Parse(w4.Element("cincos").Value.Trim());
-                    player.StatPartida.Res.Seises = Int32.Parse(w4.Element("seises").Value.Trim());
-                    player.StatPartida.Res.Pareja = Int32.Parse(w4.Element("pareja").Value.Trim());
-                    player.StatPartida.Res.DoblePareja = Int32.Parse(w4.Element("doblePareja").Value.Trim());
-                    player.StatPartida.Res.Trio = Int32.Parse(w4.Element("trio").Value.Trim());
-                    player.StatPartida.Res.Poker = Int32.Parse(w4.Element("poker").Value.Trim());
-                    player.StatPartida.Res.Full = Int32.Parse(w4.Element("full").Value.Trim());
-                    player.StatPartida.Res.EscaleraPeq = Int32.Parse(w4.Element("escaleraPeq").Value.Trim());
-                    player.StatPartida.Res.EscaleraGrande = Int32.Parse(w4.Element("escaleraGrande").Value.Trim());
-                    player.StatPartida.Res.Escalera = Int32.Parse(w4.Element("escalera").Value.Trim());
-                    player.StatPartida.Res.Yatzy = Int32.Parse(w4.Element("yatzy").Value.Trim());
-                    player.StatPartida.Res.Chance = Int32.Parse(w4.Element("chance").Value.Trim());
-                    player.StatPartida.Res.TriplePareja = Int32.Parse(w4.Element("triplePareja").Value.Trim());
-                    player.StatPartida.Res.EscaleraCompleta = Int32.Parse(w4.Element("escaleraCompleta").Value.Trim());
-                    player.StatPartida.Res.Castle = Int32.Parse(w4.Element("castle").Value.Trim());
-                    player.StatPartida.Res.Tower = Int32.Parse(w4.Element("tower").Value.Trim());
-                    player.StatPartida.Res.MaxiYatzy = Int32.Parse(w4.Element("maxiYatzy").Value.Trim());
+                    player.StatPartida.Res.Unos = Int32.Parse(elementoStats.Element("unos").Value.Trim());
+                    player.StatPartida.Res.Doses = Int32.Parse(elementoStats.Element("doses").Value.Trim());
+                    player.StatPartida.Res.Treses = Int32.Parse(elementoStats.Element("treses").Value.Trim());
+                    player.StatPartida.Res.Cuatros = Int32.Parse(elementoStats.Element("cuatros").Value.Trim());
+                    player.StatPartida.Res.Cincos = Int32.Parse(elementoStats.Element("cincos").Value.Trim());
+                    player.StatPartida.Res.Seises = Int32.Parse(elementoStats.Element("seises").Value.Trim());
+                    player.StatPartida.Res.Pareja = Int32.Parse(elementoStats.Element("pareja").Value.Trim());
+                    player.StatPartida.Res.DoblePareja = Int32.Parse(elementoStats.Element("doblePareja").Value.Trim());
+                    player.StatPartida.Res.Trio = Int32.Parse(elementoStats.Element("trio").Value.Trim());
+                    player.StatPartida.Res.Poker = Int32.Parse(elementoStats.Element("poker").Value.Trim());
+                    player.StatPartida.Res.Full = Int32.Parse(elementoStats.Element("full").Value.Trim());
+                    player.StatPartida.Res.EscaleraPeq = Int32.Parse(elementoStats.Element("escaleraPeq").Value.Trim());
+                    player.StatPartida.Res.EscaleraGrande = Int32.Parse(elementoStats.Element("escaleraGrande").Value.Trim());
+                    player.StatPartida.Res.Escalera = Int32.Parse(elementoStats.Element("escalera").Value.Trim());
+                    player.StatPartida.Res.Yatzy = Int32.Parse(elementoStats.Element("yatzy").Value.Trim());
+                    player.StatPartida.Res.Chance = Int32.Parse(elementoStats.Element("chance").Value.Trim());
+                    player.StatPartida.Res.TriplePareja = Int32.Parse(elementoStats.Element("triplePareja").Value.Trim());
+                    player.StatPartida.Res.EscaleraCompleta = Int32.Parse(elementoStats.Element("escaleraCompleta").Value.Trim());
+                    player.StatPartida.Res.Castle = Int32.Parse(elementoStats.Element("castle").Value.Trim());
+                    player.StatPartida.Res.Tower = Int32.Parse(elementoStats.Element("tower").Value.Trim());
+                    player.StatPartida.Res.MaxiYatzy = Int32.Parse(elementoStats.Element("maxiYatzy").Value.Trim());
                 }
-                IEnumerable<XElement> w5 = w2.Descendants("marcas").Select(e => e);
-                foreach (XElement w6 in w5)
+                IEnumerable<XElement> elementosMarcas = elementoPlayer.Descendants("marcas").Select(e => e);
+                foreach (XElement elementoMarcas in elementosMarcas)
                 {
                    // A mark is true only when the trimmed text is exactly "1". Any other value,
                    // such as "0" or "true", reads as false. The array indices follow the same
                    // category-to-index mapping that GuardarPartida uses when writing.
-                   player.StatPartida.Res.Marcas[0] = w6.Element("unos").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[1] = w6.Element("doses").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[2] = w6.Element("treses").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[3] = w6.Element("cuatros").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[4] = w6.Element("cincos").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[5] = w6.Element("seises").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[6] = w6.Element("pareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[7] = w6.Element("doblePareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[8] = w6.Element("trio").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[9] = w6.Element("poker").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[10] = w6.Element("full").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[11] = w6.Element("escaleraPeq").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[12] = w6.Element("escaleraGrande").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[13] = w6.Element("escalera").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[14] = w6.Element("yatzy").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[15] = w6.Element("chance").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[16] = w6.Element("triplePareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[17] = w6.Element("escaleraCompleta").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[18] = w6.Element("castle").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[19] = w6.Element("tower").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[20] = w6.Element("maxiYatzy").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[0] = elementoMarcas.Element("unos").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[1] = elementoMarcas.Element("doses").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[2] = elementoMarcas.Element("treses").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[3] = elementoMarcas.Element("cuatros").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[4] = elementoMarcas.Element("cincos").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[5] = elementoMarcas.Element("seises").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[6] = elementoMarcas.Element("pareja").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[7] = elementoMarcas.Element("doblePareja").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[8] = elementoMarcas.Element("trio").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[9] = elementoMarcas.Element("poker").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[10] = elementoMarcas.Element("full").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[11] = elementoMarcas.Element("escaleraPeq").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[12] = elementoMarcas.Element("escaleraGrande").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[13] = elementoMarcas.Element("escalera").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[14] = elementoMarcas.Element("yatzy").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[15] = elementoMarcas.Element("chance").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[16] = elementoMarcas.Element("triplePareja").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[17] = elementoMarcas.Element("escaleraCompleta").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[18] = elementoMarcas.Element("castle").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[19] = elementoMarcas.Element("tower").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[20] = elementoMarcas.Element("maxiYatzy").Value.Trim() == "1" ? true : false;
                 }
                 // Each Tirada carries id and fecha as attributes. Each of its resultado children
                 // becomes one TiradaDado, kept in document order.
-                IEnumerable<XElement> w7 = w2.Descendants("Tirada").Select(c => c);
-                foreach (XElement w8 in w7)
+                IEnumerable<XElement> elementosTirada = elementoPlayer.Descendants("Tirada").Select(c => c);
+                foreach (XElement elementoTirada in elementosTirada)
                 {
                     Tirada tirada = new Tirada(player);
-                    tirada.Id = Int32.Parse(w8.Attribute("id").Value.Trim());
+                    tirada.Id = Int32.Parse(elementoTirada.Attribute("id").Value.Trim());
                     // The date is parsed from the "yyyy-MM-dd HH:mm:ss" text written by
                     // GuardarPartida.
-                    tirada.Fecha = DateTime.Parse(w8.Attribute("fecha").Value.Trim());
-                    IEnumerable<XElement> w9 = w8.Descendants("resultado").Select(c => c);
-                    foreach (XElement w10 in w9)
+                    tirada.Fecha = DateTime.Parse(elementoTirada.Attribute("fecha").Value.Trim());
+                    IEnumerable<XElement> elementosResultado = elementoTirada.Descendants("resultado").Select(c => c);
+                    foreach (XElement elementoResultado in elementosResultado)
                     {
                         TiradaDado tiradaDado = new TiradaDado();
-                        tiradaDado.Resultado = Int32.Parse(w10.Value.Trim());
+                        tiradaDado.Resultado = Int32.Parse(elementoResultado.Value.Trim());
                         tirada.Tiradas.Add(tiradaDado);
                     }
                     player.Tiradas.Add(tirada);
@@ -379,13 +379,13 @@ public static class Ficheros
             // ordenPlayer holds player Ids, not list positions. Id 3 maps to Players[2]. Ids must
             // run from 1 to the number of players, and the play order is rebuilt in saved order.
             XElement orden = mydoc.Element("Orden");
-            IEnumerable<XElement> x = orden.Descendants("ordenPlayer").Select(c => c);
-            foreach (XElement y in x)
+            IEnumerable<XElement> elementosOrden = orden.Descendants("ordenPlayer").Select(c => c);
+            foreach (XElement elementoOrden in elementosOrden)
             {
                 // Values below zero are skipped and do not enter the play order.
-                if (Int32.Parse(y.Value.Trim()) > -1)
+                if (Int32.Parse(elementoOrden.Value.Trim()) > -1)
                 {
-                    AppScript.partida.PlayersJuego.Add(AppScript.partida.Players[Int32.Parse(y.Value.Trim()) - 1]);
+                    AppScript.partida.PlayersJuego.Add(AppScript.partida.Players[Int32.Parse(elementoOrden.Value.Trim()) - 1]);
                 }
             }
             // This runs after PlayersJuego is rebuilt, since JugadorActual is expected to depend

@@ -18,12 +18,12 @@ public class MenuOnline : MonoBehaviour
 	
 	private void OnClick ()
 	{
-		GameObject BtnSelected = UICamera.selectedObject;
+		GameObject selectedObject = UICamera.selectedObject;
 	
 		// Only the game type and Back do anything on this screen.
-		switch (BtnSelected.name) {
+		switch (selectedObject.name) {
 		case "TipoJuegoOL":
-			Utilidades.ClickTipoJuegoOnline (BtnSelected);
+			Utilidades.ClickTipoJuegoOnline (selectedObject);
 			break;
 		case "CreateOL":																
 			break;						

@@ -9,20 +9,20 @@ public class MenuStats : MonoBehaviour {
 		// A failure here is stored in AppScript.Excepcion instead of being thrown.
 		try
 		{
-		string determinante = string.Empty;
+		string texto = string.Empty;
 		title = GameObject.Find("StatsTitle");
 		string tituloSt = Localization.Localize("Stats");
 		lblTitle = (UILabel)title.GetComponent(typeof(UILabel));
 		label = (UILabel)AppScript.lblStats.GetComponent(typeof(UILabel));
 		lblTitle.text = tituloSt + ": " + Localization.Localize("Consola");
-		determinante = string.Empty;
+		texto = string.Empty;
 		// Opens on the console view, building the same text as the Console button: one line per
 		// message, prefixed with a dash and colored per message.
 		foreach(Mensaje message in AppScript.partida.MensajesConsola)
 		{
-			determinante = determinante + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
+			texto = texto + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
 		}
-		label.text = determinante;
+		label.text = texto;
 		}
 		catch(System.Exception ex)
 		{
@@ -37,37 +37,37 @@ public class MenuStats : MonoBehaviour {
 	void OnClick()
 	{
 		GameObject go = UICamera.selectedObject;
-		string determinante = string.Empty;
+		string texto = string.Empty;
 		string tituloSt = Localization.Localize("Stats");
 		switch(go.name) 
 		{
 		case "Console": 
 			lblTitle.text = tituloSt + ": " + Localization.Localize("Consola");
-			determinante = string.Empty;
+			texto = string.Empty;
 			foreach(Mensaje message in AppScript.partida.MensajesConsola)
 			{
-				determinante = determinante + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
+				texto = texto + Utilidades.textoNGUI(message.Color,"- " + message.Texto) + "\r\n";
 			}
-			label.text = determinante;
+			label.text = texto;
 			break;
 		case "StatsPartida": 
 			lblTitle.text = tituloSt + ": " + Localization.Localize("StatsPartida");
-			determinante = string.Empty;
+			texto = string.Empty;
 			// One block per player, with a blank line between blocks; two players give two blocks,
 			// and the text ends in two line breaks.
 			foreach(Player player in AppScript.partida.Players)
 			{
-				determinante = determinante + player.StatPartida.TextoEstadisticaPartida + "\r\n\r\n";
+				texto = texto + player.StatPartida.TextoEstadisticaPartida + "\r\n\r\n";
 			}
-			label.text = determinante;
+			label.text = texto;
 			break;
 		case "StatsTotal": 
 			lblTitle.text = tituloSt + ": " + Localization.Localize("StatsTotal");
 			foreach(Player player in AppScript.partida.Players)
 			{
-				determinante = determinante + player.StatTotal.TextoEstadistica + "\r\n\r\n";
+				texto = texto + player.StatTotal.TextoEstadistica + "\r\n\r\n";
 			}
-			label.text = determinante;
+			label.text = texto;
 			break;
 		case "Back": 
 			AppScript.SetMode(AppScript.appModeList[AppScript.appModeList.Count - 1], true);

@@ -110,15 +110,15 @@ public class PHud
 			if (Panel != null) {								
 				float distance = Vector3.Distance (startPosition, endPosition);
 				// Adds a semicircular lift on top of the straight line. The lift is 0 at both ends and
-				// half the distance at the midpoint. For example, with a distance of 4 and val
-				// 0.25: val_2 = 1, so plus = sqrt(4 - 1) ≈ 1.73.
-				float base_ = distance / 2;
-				float val = hudMovement / AppScript.dadoMovementSpeed;
-				float val_2 = (base_) - (val * distance);
-				if (val > 0.5f) {
-					val_2 = (val * distance) - base_;
+				// half the distance at the midpoint. For example, with a distance of 4 and progreso
+				// 0.25: distanciaCentro = 1, so plus = sqrt(4 - 1) ≈ 1.73.
+				float radio = distance / 2;
+				float progreso = hudMovement / AppScript.dadoMovementSpeed;
+				float distanciaCentro = (radio) - (progreso * distance);
+				if (progreso > 0.5f) {
+					distanciaCentro = (progreso * distance) - radio;
 				}
-				float plus = Math.Abs ((float)Math.Sqrt (base_ * base_ - val_2 * val_2));
+				float plus = Math.Abs ((float)Math.Sqrt (radio * radio - distanciaCentro * distanciaCentro));
 				Panel.transform.position = Vector3.Lerp (startPosition, endPosition, hudMovement / AppScript.dadoMovementSpeed) + new Vector3 (0, plus, 0);																	
 			}
 

@@ -23,10 +23,10 @@ public class Player
     public Player()
     {
     }
-    public Player (int Id, string Nombre, TipoPlayer tipo, ColorJuego color)
+    public Player (int id, string nombre, TipoPlayer tipo, ColorJuego color)
     {
-        id = Id;
-        nombre = Nombre;
+        this.id = id;
+        this.nombre = nombre;
         Tipo = tipo;
         this.color = color;
         StatTotal = new Estadistica(this);
@@ -34,12 +34,12 @@ public class Player
         this.dados = new List<Dado>();
         // Always six dice, so that MaxiYatzy has enough; AddDados puts only NumMaxDados of them on
         // the table.
-        for (int Nu = 1; Nu <= 6; Nu++ )
+        for (int numero = 1; numero <= 6; numero++ )
         {
             string dieId = "D6" + color.ToString();
-            dados.Add(new Dado(Nu, dieId, dieId));
+            dados.Add(new Dado(numero, dieId, dieId));
         }
-        pHud = new PHud(Id);
+        pHud = new PHud(id);
     }
     #region Propiedades
     public string Nombre
@@ -168,7 +168,7 @@ public class Player
     public int DecidirJugada()
     {
         int res = 0;
-        List<float> cat25 = new List<float>();
+        List<float> ratiosOrdenados = new List<float>();
         
         if (Tipo == TipoPlayer.Human)
         {
@@ -186,18 +186,18 @@ public class Player
             else
             {
                 List<float> libres = Utilidades.JuntarRatioCompletado();
-                cat25.AddRange(libres);
-                cat25.Sort();
-                cat25.Reverse();
+                ratiosOrdenados.AddRange(libres);
+                ratiosOrdenados.Sort();
+                ratiosOrdenados.Reverse();
                 // Sorted from highest to lowest ratio, looked up among the categories not yet
                 // used. A failed Acierto roll takes the second-best category instead, and only if
                 // that one has a ratio above 0; otherwise it keeps the best one.
-                if (cat25[0] > 0)
+                if (ratiosOrdenados[0] > 0)
                 {
-                    valor = libres.IndexOf(cat25[0]);
-                    if (!this.Acierto() && cat25[1] > 0)
+                    valor = libres.IndexOf(ratiosOrdenados[0]);
+                    if (!this.Acierto() && ratiosOrdenados[1] > 0)
                     {
-                        valor = libres.IndexOf(cat25[1]);
+                        valor = libres.IndexOf(ratiosOrdenados[1]);
                     }
                 }
             }

@@ -62,17 +62,17 @@ public class RollingDie
 
 			if(gameObject != null) {
 				float distanciatotal = Vector3.Distance(startPosition, endPosition);
-				float c1 = distanciatotal / 2;
-				float c2 = dadoMovement / AppScript.dadoMovementSpeed;
+				float radio = distanciatotal / 2;
+				float progreso = dadoMovement / AppScript.dadoMovementSpeed;
 
-				float centro2x = c1 - c2*distanciatotal;
-				if(c2>0.5f){
-					centro2x = c2*distanciatotal - c1;
+				float distanciaCentro = radio - progreso*distanciatotal;
+				if(progreso>0.5f){
+					distanciaCentro = progreso*distanciatotal - radio;
 				}
 				// Arc height is the semicircle ordinate over a diameter equal to the path length.
-				// With a distance of 4 and progress 0.25, c1=2 and centro2x=1, so
-				// h=sqrt(4-1)≈1.73. At both ends h is 0, and it peaks at c1 halfway.
-				float h = (float)System.Math.Abs((float)System.Math.Sqrt(c1*c1 - centro2x*centro2x));
+				// With a distance of 4 and progress 0.25, radio=2 and distanciaCentro=1, so
+				// h=sqrt(4-1)≈1.73. At both ends h is 0, and it peaks at radio halfway.
+				float h = (float)System.Math.Abs((float)System.Math.Sqrt(radio*radio - distanciaCentro*distanciaCentro));
 				gameObject.transform.position = Vector3.Lerp(startPosition, endPosition, dadoMovement / AppScript.dadoMovementSpeed) + new Vector3(0, h, 0);
 			}
 

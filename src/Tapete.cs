@@ -215,8 +215,8 @@ public class Tapete : MonoBehaviour
 				{
 					// A real pinch first moves along the camera's forward axis and clamps height,
 					// then also applies the pan so zooming and dragging combine in one gesture.
-					var vector0 = new Vector3(0f,0f,(Camera.main.transform.InverseTransformDirection(p.Pinch).y + Camera.main.transform.InverseTransformDirection(p.Pinch).x)*0.15f);
-					targetPosition += Camera.main.transform.TransformDirection(vector0);
+					var vectorZoom = new Vector3(0f,0f,(Camera.main.transform.InverseTransformDirection(p.Pinch).y + Camera.main.transform.InverseTransformDirection(p.Pinch).x)*0.15f);
+					targetPosition += Camera.main.transform.TransformDirection(vectorZoom);
 					if(targetPosition.y > AppScript.posCamMax.y)
 					{
 						targetPosition.y = AppScript.posCamMax.y;
