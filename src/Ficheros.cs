@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using System.IO;
@@ -30,7 +29,7 @@ public static class Ficheros
             // The whole file is read into memory first, so the file handle is closed before any
             // parsing starts.
             byte[] bytes = File.ReadAllBytes(ruta);
-            Stream stream = (Stream)new MemoryStream(bytes);
+            Stream stream = new MemoryStream(bytes);
             StreamReader rdr = new StreamReader(stream);
             System.Xml.XmlReader reader = System.Xml.XmlReader.Create(rdr);
             Doc = XDocument.Load(reader);
@@ -38,7 +37,7 @@ public static class Ficheros
             XElement players = mydoc.Element("Players");
             // Descendants finds Player elements at any depth below Players, not just direct
             // children.
-            IEnumerable<XElement> elementosPlayer = players.Descendants("Player").Select(c => c);
+            IEnumerable<XElement> elementosPlayer = players.Descendants("Player");
             int i = 0;
             foreach (XElement elementoPlayer in elementosPlayer)
             {
@@ -58,7 +57,7 @@ public static class Ficheros
                 player.StatTotal.PartidasMaxiYatzy = Int32.Parse(elementoPlayer.Element("partidasMaxiYatzy").Value.Trim());
                 // If several stats blocks exist, the last one wins. If there is none, the Res
                 // counters keep their previous values.
-                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats").Select(d => d);
+                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats");
                 foreach (XElement elementoStats in elementosStats)
                 {
                     player.StatTotal.Res.Unos = Int32.Parse(elementoStats.Element("unos").Value.Trim());
@@ -225,7 +224,7 @@ public static class Ficheros
         try
         {
             byte[] bytes = File.ReadAllBytes(ruta);
-            Stream stream = (Stream)new MemoryStream(bytes);
+            Stream stream = new MemoryStream(bytes);
             StreamReader rdr = new StreamReader(stream);
             System.Xml.XmlReader reader = System.Xml.XmlReader.Create(rdr);
             Doc = XDocument.Load(reader);
@@ -258,7 +257,7 @@ public static class Ficheros
             AppScript.partida.Segundos = Single.Parse(mydoc.Element("segundos").Value.Trim());
             XElement mensajes = mydoc.Element("MensajesConsola");
             XElement players = mydoc.Element("Players");
-            IEnumerable<XElement> elementosMensaje = mensajes.Descendants("mensajeConsola").Select(c => c);
+            IEnumerable<XElement> elementosMensaje = mensajes.Descendants("mensajeConsola");
             foreach (XElement elementoMensaje in elementosMensaje)
             {
                 Mensaje msg = new Mensaje();
@@ -268,7 +267,7 @@ public static class Ficheros
                 // in document order.
                 AppScript.partida.NuevoMensaje(msg);
             }
-            IEnumerable<XElement> elementosPlayer = players.Descendants("Player").Select(c => c);
+            IEnumerable<XElement> elementosPlayer = players.Descendants("Player");
             int i = 0;
             foreach (XElement elementoPlayer in elementosPlayer)
             {
@@ -302,7 +301,7 @@ public static class Ficheros
 				
                 player.Color = (ColorJuego)Int32.Parse(elementoPlayer.Element("color").Value.Trim());
                 player.Tipo = (TipoPlayer)Int32.Parse(elementoPlayer.Element("tipo").Value.Trim());
-                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats").Select(d => d);
+                IEnumerable<XElement> elementosStats = elementoPlayer.Descendants("stats");
                 foreach (XElement elementoStats in elementosStats)
                 {
                     player.StatPartida.Res.Unos = Int32.Parse(elementoStats.Element("unos").Value.Trim());
@@ -327,37 +326,37 @@ public static class Ficheros
                     player.StatPartida.Res.Tower = Int32.Parse(elementoStats.Element("tower").Value.Trim());
                     player.StatPartida.Res.MaxiYatzy = Int32.Parse(elementoStats.Element("maxiYatzy").Value.Trim());
                 }
-                IEnumerable<XElement> elementosMarcas = elementoPlayer.Descendants("marcas").Select(e => e);
+                IEnumerable<XElement> elementosMarcas = elementoPlayer.Descendants("marcas");
                 foreach (XElement elementoMarcas in elementosMarcas)
                 {
                    // A mark is true only when the trimmed text is exactly "1". Any other value,
                    // such as "0" or "true", reads as false. The array indices follow the same
                    // category-to-index mapping that GuardarPartida uses when writing.
-                   player.StatPartida.Res.Marcas[0] = elementoMarcas.Element("unos").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[1] = elementoMarcas.Element("doses").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[2] = elementoMarcas.Element("treses").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[3] = elementoMarcas.Element("cuatros").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[4] = elementoMarcas.Element("cincos").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[5] = elementoMarcas.Element("seises").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[6] = elementoMarcas.Element("pareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[7] = elementoMarcas.Element("doblePareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[8] = elementoMarcas.Element("trio").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[9] = elementoMarcas.Element("poker").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[10] = elementoMarcas.Element("full").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[11] = elementoMarcas.Element("escaleraPeq").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[12] = elementoMarcas.Element("escaleraGrande").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[13] = elementoMarcas.Element("escalera").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[14] = elementoMarcas.Element("yatzy").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[15] = elementoMarcas.Element("chance").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[16] = elementoMarcas.Element("triplePareja").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[17] = elementoMarcas.Element("escaleraCompleta").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[18] = elementoMarcas.Element("castle").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[19] = elementoMarcas.Element("tower").Value.Trim() == "1" ? true : false;
-                   player.StatPartida.Res.Marcas[20] = elementoMarcas.Element("maxiYatzy").Value.Trim() == "1" ? true : false;
+                   player.StatPartida.Res.Marcas[0] = elementoMarcas.Element("unos").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[1] = elementoMarcas.Element("doses").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[2] = elementoMarcas.Element("treses").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[3] = elementoMarcas.Element("cuatros").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[4] = elementoMarcas.Element("cincos").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[5] = elementoMarcas.Element("seises").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[6] = elementoMarcas.Element("pareja").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[7] = elementoMarcas.Element("doblePareja").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[8] = elementoMarcas.Element("trio").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[9] = elementoMarcas.Element("poker").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[10] = elementoMarcas.Element("full").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[11] = elementoMarcas.Element("escaleraPeq").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[12] = elementoMarcas.Element("escaleraGrande").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[13] = elementoMarcas.Element("escalera").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[14] = elementoMarcas.Element("yatzy").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[15] = elementoMarcas.Element("chance").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[16] = elementoMarcas.Element("triplePareja").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[17] = elementoMarcas.Element("escaleraCompleta").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[18] = elementoMarcas.Element("castle").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[19] = elementoMarcas.Element("tower").Value.Trim() == "1";
+                   player.StatPartida.Res.Marcas[20] = elementoMarcas.Element("maxiYatzy").Value.Trim() == "1";
                 }
                 // Each Tirada carries id and fecha as attributes. Each of its resultado children
                 // becomes one TiradaDado, kept in document order.
-                IEnumerable<XElement> elementosTirada = elementoPlayer.Descendants("Tirada").Select(c => c);
+                IEnumerable<XElement> elementosTirada = elementoPlayer.Descendants("Tirada");
                 foreach (XElement elementoTirada in elementosTirada)
                 {
                     Tirada tirada = new Tirada(player);
@@ -365,7 +364,7 @@ public static class Ficheros
                     // The date is parsed from the "yyyy-MM-dd HH:mm:ss" text written by
                     // GuardarPartida.
                     tirada.Fecha = DateTime.Parse(elementoTirada.Attribute("fecha").Value.Trim());
-                    IEnumerable<XElement> elementosResultado = elementoTirada.Descendants("resultado").Select(c => c);
+                    IEnumerable<XElement> elementosResultado = elementoTirada.Descendants("resultado");
                     foreach (XElement elementoResultado in elementosResultado)
                     {
                         TiradaDado tiradaDado = new TiradaDado();
@@ -379,7 +378,7 @@ public static class Ficheros
             // ordenPlayer holds player Ids, not list positions. Id 3 maps to Players[2]. Ids must
             // run from 1 to the number of players, and the play order is rebuilt in saved order.
             XElement orden = mydoc.Element("Orden");
-            IEnumerable<XElement> elementosOrden = orden.Descendants("ordenPlayer").Select(c => c);
+            IEnumerable<XElement> elementosOrden = orden.Descendants("ordenPlayer");
             foreach (XElement elementoOrden in elementosOrden)
             {
                 // Values below zero are skipped and do not enter the play order.
@@ -667,17 +666,17 @@ public static class Ficheros
             if (PlayerPrefs.HasKey("Effects"))
             {
                 // Booleans are stored as 1 or 0, and only 1 reads as true.
-                AppScript.opciones.Effects = PlayerPrefs.GetInt("Effects") == 1 ? true : false;
-                AppScript.opciones.Transitions = PlayerPrefs.GetInt("Transitions") == 1 ? true : false;
-                AppScript.opciones.FxSounds = PlayerPrefs.GetInt("FxSounds") == 1 ? true : false;
-                AppScript.opciones.Music = PlayerPrefs.GetInt("Music") == 1 ? true : false;
+                AppScript.opciones.Effects = PlayerPrefs.GetInt("Effects") == 1;
+                AppScript.opciones.Transitions = PlayerPrefs.GetInt("Transitions") == 1;
+                AppScript.opciones.FxSounds = PlayerPrefs.GetInt("FxSounds") == 1;
+                AppScript.opciones.Music = PlayerPrefs.GetInt("Music") == 1;
                 AppScript.opciones.FxVolume = PlayerPrefs.GetFloat("FxVolume");
                 AppScript.opciones.MusicVolume = PlayerPrefs.GetFloat("MusicVolume");
                 AppScript.opciones.tipoJuego = (TipoJuego)PlayerPrefs.GetInt("TipoJuego");
                 AppScript.opciones.tipoDado = (TipoDado)PlayerPrefs.GetInt("TipoDado");
                 AppScript.opciones.Dificultad = (Dificultad)PlayerPrefs.GetInt("Dificultad");
-                AppScript.opciones.Acelerometro = PlayerPrefs.GetInt("Acelerometro") == 1 ? true : false;
-                AppScript.opciones.Orden = PlayerPrefs.GetInt("Orden") == 1 ? true : false;
+                AppScript.opciones.Acelerometro = PlayerPrefs.GetInt("Acelerometro") == 1;
+                AppScript.opciones.Orden = PlayerPrefs.GetInt("Orden") == 1;
                 // This flag is always set to true once saved settings exist; the stored value is
                 // not read back.
                 AppScript.opciones.SetBloqueadoDisponible = true;

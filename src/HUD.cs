@@ -607,8 +607,6 @@ public class HUD
 	/// </summary>
 	public void Actualizar()
 	{
-		int j = 0;
-		
 		// pTurno must carry a MeshAtlas component, and it must have been found in the constructor,
 		// or this throws.
 		MeshAtlas _meshPTurno = pTurno.GetComponent<MeshAtlas>();
@@ -658,7 +656,6 @@ public class HUD
 					lista[i][15].text = Localization.Localize("Chance");
 					lista[i][16].text = Localization.Localize("Yatzy");
 					lista[i][17].text = Localization.Localize("Total");
-					j=17;
 				}else if(AppScript.partida.TipoJuego == TipoJuego.Generala)
 					{
 						lista[i][7].text = Localization.Localize("Poker");
@@ -666,7 +663,6 @@ public class HUD
 						lista[i][9].text = Localization.Localize("Full");
 						lista[i][10].text = Localization.Localize("Yatzy");
 						lista[i][11].text = Localization.Localize("Total");
-					j=11;
 				}
 				else
 				{
@@ -686,7 +682,6 @@ public class HUD
 					lista[i][20].text = Localization.Localize("Tower");
 					lista[i][21].text = Localization.Localize("MaxiYatzy");
 					lista[i][22].text = Localization.Localize("Total");
-					j = 22;
 				}
 			}
 			else if(i==1)
@@ -798,8 +793,8 @@ public class HUD
 					// that column.
 					lista[i][7].text = _player.StatPartida.Res.PokerStr;
 					lista[i][8].text = _player.StatPartida.Res.EscaleraStr;
-					lista[i][9].text = _player.StatPartida.Res.FullStr;;
-					lista[i][10].text = _player.StatPartida.Res.YatzyStr;;
+					lista[i][9].text = _player.StatPartida.Res.FullStr;
+					lista[i][10].text = _player.StatPartida.Res.YatzyStr;
 					lista[i][11].text = _player.StatPartida.Res.TotalStr;
 				}
 				else

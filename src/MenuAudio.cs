@@ -10,7 +10,7 @@ public class MenuAudio : MonoBehaviour {
 	private UISlider fxSlider;
 	// Use this for initialization
 	void Start () {
-		GameObject goFx = (GameObject)GameObject.Find("FxVol");
+		GameObject goFx = GameObject.Find("FxVol");
 		if (goFx != null)
 		{
 			fxSlider = goFx.gameObject.GetComponent<UISlider>();
@@ -19,7 +19,7 @@ public class MenuAudio : MonoBehaviour {
 				EventDelegate.Add(fxSlider.onChange, OnValueChangeFX);
 			}
 		}
-		GameObject goMusic = (GameObject)GameObject.Find("MusicVol");
+		GameObject goMusic = GameObject.Find("MusicVol");
 		if (goMusic != null)
 		{
 			musicSlider = goMusic.gameObject.GetComponent<UISlider>();

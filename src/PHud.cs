@@ -39,9 +39,9 @@ public class PHud
 	//Actualiza el tablero de puntuaciones.
 	public void Actualizar (Vector3 pos, string nombre, float porc, int total)
 	{
-		TextMesh txtNombre = new TextMesh ();
-		TextMesh txtPorc = new TextMesh ();
-		TextMesh txtPunt = new TextMesh ();
+		TextMesh txtNombre;
+		TextMesh txtPorc;
+		TextMesh txtPunt;
 
 		if (Datos.GetComponent<TextMesh> () != null) {
 			txtPunt = Datos.GetComponent<TextMesh> ();

@@ -325,9 +325,6 @@ public class Partida
     {
         foreach (Player player in Players)
         {
-            // Creates a fresh match statistic; the same assignment is repeated at the end of the
-            // loop.
-            player.StatPartida = new Estadistica(player);
             // Clearing the rolls also resets DadoSeleccionado to 0 until the next roll.
             player.Tiradas = new List<Tirada>();
             player.Empate = false;

@@ -60,7 +60,7 @@ public class PerformanceCounter : MonoBehaviour {
             else
             {
                 //interpolate
-                m_FpsStyle.normal.textColor = Color.Lerp(Color.red, Color.green, ((float)m_Fps - 30) / 30.0f);
+                m_FpsStyle.normal.textColor = Color.Lerp(Color.red, Color.green, (m_Fps - 30) / 30.0f);
             }
 			
 			
@@ -80,7 +80,7 @@ public class PerformanceCounter : MonoBehaviour {
             else
             {
                 //interpolate
-                m_MemoryStyle.normal.textColor = Color.Lerp(Color.green, Color.red, ((float)m_MemoryUsage - 100) / 80.0f);
+                m_MemoryStyle.normal.textColor = Color.Lerp(Color.green, Color.red, (m_MemoryUsage - 100) / 80.0f);
             }
 		}
 		    

@@ -268,7 +268,7 @@ public class Player
                         maxRes = AppScript.maximosValoresMaxiYatzy[contador];
                         break;
                 }
-                sumatorio.Add(((float)resultado / (float)maxRes) + (1 - difi)/10 + ratioDividendo/5);
+                sumatorio.Add(((float)resultado / maxRes) + (1 - difi)/10 + ratioDividendo/5);
             }
             contador++;
         }
@@ -317,8 +317,7 @@ public class Player
             default:
                 break;
         }
-        int aleatorio = 0;
-        aleatorio = (int)(Random.value * 100);
+        int aleatorio = (int)(Random.value * 100);
         if (aleatorio > percent)
         {
             resultado = false;
@@ -583,7 +582,6 @@ public class Player
     /// </summary>
     private List<int> BloquearMonoNumeros(int tope)
     {
-        List<int> res = new List<int>();
         float max = 0;
         int elegido = 0;
         for (int k = 0; k < 6; k++)
@@ -594,8 +592,7 @@ public class Player
                 max = AppScript.partida.ratiosTirada[k];
             }
         }
-        res = BloquearNumeros(elegido, tope);
-        return res;
+        return BloquearNumeros(elegido, tope);
     }
     private List<int> BloquearMultiNumeros(int grupos, int tope)
     {

@@ -44,7 +44,7 @@ public class Resultado
 	{
 		// Marcas always starts with 21 entries, one per category slot from 0 to 20; every indexer
 		// below assumes that length.
-		for(int i = 0, j = 21; i < j; i++)
+		for(int i = 0; i < 21; i++)
 		{
 			marcas.Add(false);
 		}
@@ -389,7 +389,7 @@ public class Resultado
 			}
 			else
 			{
-				return ((float)Total / (float)max) * 100f;
+				return ((float)Total / max) * 100f;
 			}
 		}
 	}

@@ -32,7 +32,7 @@ public class RollingDie
 		die = (Die)(this.gameObject.GetComponent(typeof(Die)));
 		die.rollParent = this;
 		endPosition = Vector3.zero;
-		startPosition = Vector2.zero;
+		startPosition = Vector3.zero;
 		lastPosition = Vector3.zero;
 	}
 
@@ -72,7 +72,7 @@ public class RollingDie
 				// Arc height is the semicircle ordinate over a diameter equal to the path length.
 				// With a distance of 4 and progress 0.25, radio=2 and distanciaCentro=1, so
 				// h=sqrt(4-1)≈1.73. At both ends h is 0, and it peaks at radio halfway.
-				float h = (float)System.Math.Abs((float)System.Math.Sqrt(radio*radio - distanciaCentro*distanciaCentro));
+				float h = System.Math.Abs((float)System.Math.Sqrt(radio*radio - distanciaCentro*distanciaCentro));
 				gameObject.transform.position = Vector3.Lerp(startPosition, endPosition, dadoMovement / AppScript.dadoMovementSpeed) + new Vector3(0, h, 0);
 			}
 

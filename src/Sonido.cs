@@ -99,10 +99,9 @@ public static class Sonido{
 			if(AppScript.opciones.FxSounds && AppScript.audio!=null){
 				AudioSource audioSource=AppScript.audio.AddComponent<AudioSource> ();
 				if(otroDado){
-				int i=1;
 				// Random.Range with ints excludes the upper bound, so (1, 7) yields 1 to 6, one
 				// value per e clip.
-				i = Random.Range (1, 7);
+				int i = Random.Range (1, 7);
 				AudioClip clip=e1;
 				switch(i) {	
 					case 1:
@@ -127,9 +126,8 @@ public static class Sonido{
 				audioSource.clip=clip;
 				audioSource.PlayOneShot(clip, AppScript.opciones.FxVolume);
 				}else{
-					int i=1;
 					// Upper bound is exclusive: (1, 6) yields 1 to 5, matching d1-d5.
-					i = Random.Range (1, 6);
+					int i = Random.Range (1, 6);
 					AudioClip clip=d1;
 					switch(i) {	
 						case 1:

@@ -182,8 +182,7 @@ public class Tirada {
     public static int TotalResult(Player player)
 	{
 		// The sum over a player with no rolls is 0.
-		List<Tirada> tiradas = new List<Tirada>();
-		tiradas = player.Tiradas;
+		List<Tirada> tiradas = player.Tiradas;
 		
 		int total = tiradas.Select(tir => tir.Total).Sum();
 		return total;
@@ -442,7 +441,6 @@ public class Tirada {
 		esc.Add(NumerosCount(4));
 		esc.Add(NumerosCount(5));
 		esc.Add(NumerosCount(6));
-		List<int> posEsc = new List<int>();
 		if (esc[0] >= 1 && esc[1] >= 1 && esc[2] >= 1 && esc[3] >= 1 && esc[4] >= 1 ||
 			esc[1] >= 1 && esc[2] >= 1 && esc[3] >= 1 && esc[4] >= 1 && esc[5] >= 1 ||
 			esc[0] >= 1 && esc[2] >= 1 && esc[3] >= 1 && esc[4] >= 1 && esc[5] >= 1) 
@@ -472,7 +470,6 @@ public class Tirada {
 		esc.Add(NumerosCount(4));
 		esc.Add(NumerosCount(5));
 		esc.Add(NumerosCount(6));
-		List<int> posEsc = new List<int>();
 		if (esc[0] >= 1 && esc[1] >= 1 && esc[2] >= 1 && esc[3] >= 1 && esc[4] >= 1)
 		{
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
@@ -520,7 +517,6 @@ public class Tirada {
 		esc.Add(NumerosCount(4));
 		esc.Add(NumerosCount(5));
 		esc.Add(NumerosCount(6));
-		List<int> posEsc = new List<int>();
 		if (esc[0] == 1 && esc[1] == 1 && esc[2] == 1 && esc[3] == 1 && esc[4] == 1 && esc[5] == 1)
 		{
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
@@ -547,10 +543,8 @@ public class Tirada {
 		yatzy.Add(NumerosCount(6));
 		List<int> posYatzy = new List<int>();
 		posYatzy.Add(0);
-		int i = 0;
 		foreach(int yat in yatzy)
 		{
-			i++;
 			if(yat >= 5)
 			{
 				posYatzy.Add(50);
@@ -698,10 +692,8 @@ public class Tirada {
 		maxiyatzy.Add(NumerosCount(6));
 		List<int> posMaxiYatzy = new List<int>();
 		posMaxiYatzy.Add(0);
-		int i = 0;
 		foreach(int maxiyat in maxiyatzy)
 		{
-			i++;
 			if(maxiyat == 6)
 			{
 				posMaxiYatzy.Add(100);
@@ -757,7 +749,7 @@ public class Tirada {
 			maximoDadosTirar = 36;
 		}
 		//Puntuacion actual / Maximo puntuacion con dados disponibles
-		ratio = ((float)valorActual / (float)maximoDadosTirar);
+		ratio = ((float)valorActual / maximoDadosTirar);
 
 		//Posibilidad de conseguir la mejor puntuacion con los dados disponibles
 		if(maximoTirada > 0 && valorActual > 0 && maximoTirada != valorActual)
@@ -765,7 +757,7 @@ public class Tirada {
 			// This only runs while the value is positive and differs from the best for this roll.
 			// A positive value that equals it gets the flat 0.5 below instead of the 1 this
 			// division would give.
-			ratio = ratio + ((float)valorActual / (float)maximoTirada);
+			ratio = ratio + ((float)valorActual / maximoTirada);
 		}
 		else if(valorActual > 0)
 		{
@@ -777,10 +769,10 @@ public class Tirada {
 			// This term uses maximoTirada, not valorActual. The number categories pass
 			// maximoCategoria as both arguments, so for them this term is 1 whenever the category
 			// maximum is positive.
-			ratio = ratio + ((float)maximoTirada / (float)maximoCategoria);
+			ratio = ratio + ((float)maximoTirada / maximoCategoria);
 		}
 		//Cuantos dados no hay que tirar
-		ratio = ratio + (((float)tiradas.Count - (float)dadosATirar) / (float)tiradas.Count);
+		ratio = ratio + (((float)tiradas.Count - dadosATirar) / tiradas.Count);
 		//Dificultad de esa tirada
 		ratio = ratio + (1 - dificultad);
 		return ratio/5;
@@ -1317,16 +1309,15 @@ public class Tirada {
 			if(AppScript.partida.valoresTirada[9] > 0 || AppScript.partida.valoresTirada[10] > 0)
 			{
 				// Ones are not part of the 2-6 run, so every one is added to the dice to reroll.
-				// The second plus is unary, so this is Count - 2 + ones.
-				dadosTirar = tiradas.Count - 2 + + NumerosCount(1);
+				dadosTirar = tiradas.Count - 2 + NumerosCount(1);
 			}
 			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[0] > 0)
 			{
-				dadosTirar = tiradas.Count - 3 + + NumerosCount(1);
+				dadosTirar = tiradas.Count - 3 + NumerosCount(1);
 			}
 			else
 			{
-				dadosTirar = tiradas.Count -4 + + NumerosCount(1);
+				dadosTirar = tiradas.Count -4 + NumerosCount(1);
 			}
 		}
 

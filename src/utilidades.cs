@@ -151,9 +151,7 @@ public static class Utilidades
     /// </summary>
     public static void ClickTipoJuegoOnline(GameObject boton)
     {
-        int tipo = 0;
-
-        tipo = (int)AppScript.partida.TipoJuego;
+        int tipo = (int)AppScript.partida.TipoJuego;
 
         try
         {
