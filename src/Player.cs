@@ -202,10 +202,10 @@ public class Player
                 }
             }
             // Scores at once if the target category has points and it is not a number category or
-            // category 15 also has points. With no target (-1) every die rolls again.
+            // the Yatzy category also has points. With no target (-1) every die rolls again.
             if (valor >= 0 && AppScript.partida.valoresTirada[valor] > 0)
             {
-                if (valor > 5 || AppScript.partida.valoresTirada[15] > 0)
+                if (valor > 5 || AppScript.partida.valoresTirada[(int)Categoria.Yatzy] > 0)
                 {
                     return valor;
                 }

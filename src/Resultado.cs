@@ -57,7 +57,7 @@ public class Resultado
 		set
 		{
 			unos = value;
-			marcas[0] = true;
+			marcas[(int)Categoria.Unos] = true;
 			ultimaCategoria = (int)Categoria.Unos;
 		}
 	}
@@ -67,7 +67,7 @@ public class Resultado
 		set
 		{
 			doses = value;
-			marcas[1] = true;
+			marcas[(int)Categoria.Doses] = true;
 			ultimaCategoria = (int)Categoria.Doses;
 		}
 	}
@@ -77,7 +77,7 @@ public class Resultado
 		set
 		{
 			treses = value;
-			marcas[2] = true;
+			marcas[(int)Categoria.Treses] = true;
 			ultimaCategoria = (int)Categoria.Treses;
 		}
 	}
@@ -87,7 +87,7 @@ public class Resultado
 		set
 		{
 			cuatros = value;
-			marcas[3] = true;
+			marcas[(int)Categoria.Cuatros] = true;
 			ultimaCategoria = (int)Categoria.Cuatros;
 		}
 	}
@@ -97,7 +97,7 @@ public class Resultado
 		set
 		{
 			cincos = value;
-			marcas[4] = true;
+			marcas[(int)Categoria.Cincos] = true;
 			ultimaCategoria = (int)Categoria.Cincos;
 		}
 	}
@@ -107,7 +107,7 @@ public class Resultado
 		set
 		{
 			seises = value;
-			marcas[5] = true;
+			marcas[(int)Categoria.Seises] = true;
 			ultimaCategoria = (int)Categoria.Seises;
 		}
 	}
@@ -146,7 +146,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				pareja = value;
-				marcas[6] = true;
+				marcas[(int)Categoria.Pareja] = true;
 				ultimaCategoria = (int)Categoria.Pareja;
 			}
 		}
@@ -159,7 +159,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				doblePareja = value;
-				marcas[7] = true;
+				marcas[(int)Categoria.DoblePareja] = true;
 				ultimaCategoria = (int)Categoria.DoblePareja;
 			}
 		}
@@ -172,7 +172,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				trio = value;
-				marcas[8] = true;
+				marcas[(int)Categoria.Trio] = true;
 				ultimaCategoria = (int)Categoria.Trio;
 			}
 		}
@@ -185,7 +185,7 @@ public class Resultado
 			full = value;
 			// Full uses slot 10 and Poker slot 9, the reverse of their declaration order;
 			// Completado and the percentage tables index by slot, so keep them matched.
-			marcas[10] = true;
+			marcas[(int)Categoria.Full] = true;
 			ultimaCategoria = (int)Categoria.Full;
 		}
 	}
@@ -195,7 +195,7 @@ public class Resultado
 		set
 		{
 			poker = value;
-			marcas[9] = true;
+			marcas[(int)Categoria.Poker] = true;
 			ultimaCategoria = (int)Categoria.Poker;
 		}		
 	}
@@ -209,7 +209,7 @@ public class Resultado
 			if(AppScript.partida.TipoJuego == TipoJuego.Generala)
 			{
 				escalera = value;
-				marcas[13] = true;
+				marcas[(int)Categoria.Escalera] = true;
 				ultimaCategoria = (int)Categoria.Escalera;
 			}
 		}
@@ -222,7 +222,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				escaleraPeq = value;
-				marcas[11] = true;
+				marcas[(int)Categoria.EscaleraPeq] = true;
 				ultimaCategoria = (int)Categoria.EscaleraPeq;
 			}
 		}
@@ -235,7 +235,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				escaleraGrande = value;
-				marcas[12] = true;
+				marcas[(int)Categoria.EscaleraGrande] = true;
 				ultimaCategoria = (int)Categoria.EscaleraGrande;
 			}
 		}
@@ -248,7 +248,7 @@ public class Resultado
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
 				chance = value;
-				marcas[14] = true;
+				marcas[(int)Categoria.Chance] = true;
 				ultimaCategoria = (int)Categoria.Chance;
 			}
 		}
@@ -259,7 +259,7 @@ public class Resultado
 		set
 		{
 			yatzy = value;
-			marcas[15] = true;
+			marcas[(int)Categoria.Yatzy] = true;
 			ultimaCategoria = (int)Categoria.Yatzy;
 		}
 	}
@@ -274,7 +274,7 @@ public class Resultado
 			triplePareja = value;
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				marcas[16] = true;
+				marcas[(int)Categoria.TriplePareja] = true;
 				ultimaCategoria = (int)Categoria.TriplePareja;
 			}
 		}
@@ -287,7 +287,7 @@ public class Resultado
 			escaleraCompleta = value;
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				marcas[17] = true;
+				marcas[(int)Categoria.EscaleraCompleta] = true;
 				ultimaCategoria = (int)Categoria.EscaleraCompleta;
 			}
 		}
@@ -300,7 +300,7 @@ public class Resultado
 			castle = value;
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				marcas[18] = true;
+				marcas[(int)Categoria.Castle] = true;
 				ultimaCategoria = (int)Categoria.Castle;
 			}
 		}
@@ -313,7 +313,7 @@ public class Resultado
 			tower = value;
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				marcas[19] = true;
+				marcas[(int)Categoria.Tower] = true;
 				ultimaCategoria = (int)Categoria.Tower;
 			}
 		}
@@ -325,7 +325,7 @@ public class Resultado
 			maxiYatzy = value;
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				marcas[20] = true;
+				marcas[(int)Categoria.MaxiYatzy] = true;
 				ultimaCategoria = (int)Categoria.MaxiYatzy;
 			}
 		}
@@ -405,7 +405,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[0])
+			if (Marcas[(int)Categoria.Unos])
 			{
 				return unos.ToString();
 			}
@@ -420,7 +420,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[1])
+			if (Marcas[(int)Categoria.Doses])
 			{
 				return doses.ToString();
 			}
@@ -436,7 +436,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[2])
+			if (Marcas[(int)Categoria.Treses])
 			{
 				return treses.ToString();
 			}
@@ -451,7 +451,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[3])
+			if (Marcas[(int)Categoria.Cuatros])
 			{
 				return cuatros.ToString();
 			}
@@ -466,7 +466,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[4])
+			if (Marcas[(int)Categoria.Cincos])
 			{
 				return cincos.ToString();
 			}
@@ -481,7 +481,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[5])
+			if (Marcas[(int)Categoria.Seises])
 			{
 				return seises.ToString();
 			}
@@ -497,7 +497,7 @@ public class Resultado
 				return string.Empty;
 			}
 			// The sum and bonus cells stay as "-" until at least one of the upper six is filled.
-			if (Marcas[0] || Marcas[1] || Marcas[2] || Marcas[3] || Marcas[4] || Marcas[5])
+			if (Marcas[(int)Categoria.Unos] || Marcas[(int)Categoria.Doses] || Marcas[(int)Categoria.Treses] || Marcas[(int)Categoria.Cuatros] || Marcas[(int)Categoria.Cincos] || Marcas[(int)Categoria.Seises])
 			{
 				return Suma.ToString();
 			}
@@ -512,7 +512,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[0] || Marcas[1] || Marcas[2] || Marcas[3] || Marcas[4] || Marcas[5])
+			if (Marcas[(int)Categoria.Unos] || Marcas[(int)Categoria.Doses] || Marcas[(int)Categoria.Treses] || Marcas[(int)Categoria.Cuatros] || Marcas[(int)Categoria.Cincos] || Marcas[(int)Categoria.Seises])
 			{
 				return Bonus.ToString();
 			}
@@ -530,7 +530,7 @@ public class Resultado
 			// Outside the modes that use this category the cell shows "-" even if the flag is set.
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (marcas[6])
+				if (marcas[(int)Categoria.Pareja])
 				{
 					return Pareja.ToString();
 				}
@@ -548,7 +548,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (marcas[7])
+				if (marcas[(int)Categoria.DoblePareja])
 				{
 					return DoblePareja.ToString();
 				}
@@ -566,7 +566,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (marcas[8])
+				if (marcas[(int)Categoria.Trio])
 				{
 					return Trio.ToString();
 				}
@@ -582,7 +582,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (marcas[10])
+			if (marcas[(int)Categoria.Full])
 			{
 				return Full.ToString();
 			}
@@ -597,7 +597,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[9])
+			if (Marcas[(int)Categoria.Poker])
 			{
 				return Poker.ToString();
 			}
@@ -615,7 +615,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Generala)
 			{
-				if (Marcas[13])
+				if (Marcas[(int)Categoria.Escalera])
 				{
 					return Escalera.ToString();
 				}
@@ -633,7 +633,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[11])
+				if (Marcas[(int)Categoria.EscaleraPeq])
 				{
 					return EscaleraPeq.ToString();
 				}
@@ -651,7 +651,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[12])
+				if (Marcas[(int)Categoria.EscaleraGrande])
 				{
 					return EscaleraGrande.ToString();
 				}
@@ -667,7 +667,7 @@ public class Resultado
 			{
 				return string.Empty;
 			}
-			if (Marcas[15])
+			if (Marcas[(int)Categoria.Yatzy])
 			{
 				return Yatzy.ToString();
 			}
@@ -684,7 +684,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.Yatzy || AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[14])
+				if (Marcas[(int)Categoria.Chance])
 				{
 					return Chance.ToString();
 				}
@@ -702,7 +702,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[16])
+				if (Marcas[(int)Categoria.TriplePareja])
 				{
 					return TriplePareja.ToString();
 				}
@@ -720,7 +720,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[17])
+				if (Marcas[(int)Categoria.EscaleraCompleta])
 				{
 					return EscaleraCompleta.ToString();
 				}
@@ -738,7 +738,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[18])
+				if (Marcas[(int)Categoria.Castle])
 				{
 					return Castle.ToString();
 				}
@@ -756,7 +756,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[19])
+				if (Marcas[(int)Categoria.Tower])
 				{
 					return Tower.ToString();
 				}
@@ -774,7 +774,7 @@ public class Resultado
 			}
 			if (AppScript.partida.TipoJuego == TipoJuego.MaxiYatzy)
 			{
-				if (Marcas[20])
+				if (Marcas[(int)Categoria.MaxiYatzy])
 				{
 					return MaxiYatzy.ToString();
 				}
@@ -803,67 +803,67 @@ public class Resultado
 		switch (cat)
 		{
 		case Categoria.Unos:
-			completado = marcas[0];
+			completado = marcas[(int)Categoria.Unos];
 			break;
 		case Categoria.Doses:
-			completado = marcas[1];
+			completado = marcas[(int)Categoria.Doses];
 			break;
 		case Categoria.Treses:
-			completado = marcas[2];
+			completado = marcas[(int)Categoria.Treses];
 			break;
 		case Categoria.Cuatros:
-			completado = marcas[3];
+			completado = marcas[(int)Categoria.Cuatros];
 			break;
 		case Categoria.Cincos:
-			completado = marcas[4];
+			completado = marcas[(int)Categoria.Cincos];
 			break;
 		case Categoria.Seises:
-			completado = marcas[5];
+			completado = marcas[(int)Categoria.Seises];
 			break;
 		case Categoria.Pareja:
-			completado = marcas[6];
+			completado = marcas[(int)Categoria.Pareja];
 			break;
 		case Categoria.DoblePareja:
-			completado = marcas[7];
+			completado = marcas[(int)Categoria.DoblePareja];
 			break;
 		case Categoria.Trio:
-			completado = marcas[8];
+			completado = marcas[(int)Categoria.Trio];
 			break;
 		case Categoria.Poker:
-			completado = marcas[9];
+			completado = marcas[(int)Categoria.Poker];
 			break;
 		case Categoria.Full:
-			completado = marcas[10];
+			completado = marcas[(int)Categoria.Full];
 			break;
 		case Categoria.EscaleraPeq:
-			completado = marcas[11];
+			completado = marcas[(int)Categoria.EscaleraPeq];
 			break;
 		case Categoria.EscaleraGrande:
-			completado = marcas[12];
+			completado = marcas[(int)Categoria.EscaleraGrande];
 			break;
 		case Categoria.Escalera:
-			completado = marcas[13];
+			completado = marcas[(int)Categoria.Escalera];
 			break;
 		case Categoria.Chance:
-			completado = marcas[14];
+			completado = marcas[(int)Categoria.Chance];
 			break;
 		case Categoria.Yatzy:
-			completado = marcas[15];
+			completado = marcas[(int)Categoria.Yatzy];
 			break;
 		case Categoria.TriplePareja:
-			completado = marcas[16];
+			completado = marcas[(int)Categoria.TriplePareja];
 			break;
 		case Categoria.EscaleraCompleta:
-			completado = marcas[17];
+			completado = marcas[(int)Categoria.EscaleraCompleta];
 			break;
 		case Categoria.Castle:
-			completado = marcas[18];
+			completado = marcas[(int)Categoria.Castle];
 			break;
 		case Categoria.Tower:
-			completado = marcas[19];
+			completado = marcas[(int)Categoria.Tower];
 			break;
 		case Categoria.MaxiYatzy:
-			completado = marcas[20];
+			completado = marcas[(int)Categoria.MaxiYatzy];
 			break;
 		}
 		return completado;

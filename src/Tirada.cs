@@ -1034,11 +1034,11 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			// Index 6 is the pairs value stored by RatioPares. When it is positive it stands in as
-			// the current value, and one die fewer is counted for rerolling than with nothing.
-			if(AppScript.partida.valoresTirada[6] > 0)
+			// The Pareja entry is the pairs value stored by RatioPares. When it is positive it stands
+			// in as the current value, and one die fewer is counted for rerolling than with nothing.
+			if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 				dadosTirar = tiradas.Count - 3;
 			}
 			else
@@ -1087,9 +1087,9 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[6] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 				dadosTirar = tiradas.Count -2;
 			}
 			else
@@ -1138,17 +1138,17 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			// This falls back through three of a kind (8), then pair or two pairs (6/7). With only
-			// two pairs, valor still comes from index 6, which is then positive because two pairs
+			// This falls back through three of a kind, then pair or two pairs. With only two pairs,
+			// valor still comes from the Pareja entry, which is then positive because two pairs
 			// always give a pair too.
-			if(AppScript.partida.valoresTirada[8] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[8];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Trio];
 				dadosTirar = tiradas.Count - 3;
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0 || AppScript.partida.valoresTirada[7] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 				dadosTirar = tiradas.Count - 2;
 			}
 			else
@@ -1193,14 +1193,14 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[7] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0 || AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[8] > AppScript.partida.valoresTirada[7] ? AppScript.partida.valoresTirada[8] : AppScript.partida.valoresTirada[7];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Trio] > AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] ? AppScript.partida.valoresTirada[(int)Categoria.Trio] : AppScript.partida.valoresTirada[(int)Categoria.DoblePareja];
 				dadosTirar = tiradas.Count - 4;
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 				dadosTirar = tiradas.Count - 3;
 			}
 			else
@@ -1245,12 +1245,12 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[9] > 0 || AppScript.partida.valoresTirada[10] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
 				// Sixes are not part of the 1-5 run, so every six is added to the dice to reroll.
 				dadosTirar = tiradas.Count - 2 + NumerosCount(6);
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[5] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Seises] > 0)
 			{
 				dadosTirar = tiradas.Count - 3 + NumerosCount(6);
 			}
@@ -1306,12 +1306,12 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[9] > 0 || AppScript.partida.valoresTirada[10] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
 				// Ones are not part of the 2-6 run, so every one is added to the dice to reroll.
 				dadosTirar = tiradas.Count - 2 + NumerosCount(1);
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[0] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Unos] > 0)
 			{
 				dadosTirar = tiradas.Count - 3 + NumerosCount(1);
 			}
@@ -1365,11 +1365,11 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[9] > 0 || AppScript.partida.valoresTirada[10] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
 				dadosTirar = tiradas.Count - 2;
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
 				dadosTirar = tiradas.Count - 3;
 			}
@@ -1457,22 +1457,22 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			// This falls back through poker (9), then three of a kind or full (8/10), then pair or
-			// two pairs (6/7). For a full alone, valor comes from index 8, which a full always
-			// fills too because it needs three of a face.
-			if(AppScript.partida.valoresTirada[9] > 0)
+			// This falls back through poker, then three of a kind or full, then pair or two pairs.
+			// For a full alone, valor comes from the Trio entry, which a full always fills too
+			// because it needs three of a face.
+			if(AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[9];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Poker];
 				dadosTirar = tiradas.Count -4;
 			}
-			else if(AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[10] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[8];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Trio];
 				dadosTirar = tiradas.Count - 3;
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0 || AppScript.partida.valoresTirada[7] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0)
 			{
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 				dadosTirar = tiradas.Count - 2;
 			}
 			else
@@ -1519,15 +1519,15 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[7] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0)
 			{
 				dadosTirar = tiradas.Count - 5;
-				valor = AppScript.partida.valoresTirada[7];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.DoblePareja];
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0 || AppScript.partida.valoresTirada[8] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
 				dadosTirar = tiradas.Count - 4;
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 			}
 			else
 			{
@@ -1580,11 +1580,11 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[11] > 0 || AppScript.partida.valoresTirada[12] > 0 ||  AppScript.partida.valoresTirada[13] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.EscaleraPeq] > 0 || AppScript.partida.valoresTirada[(int)Categoria.EscaleraGrande] > 0 ||  AppScript.partida.valoresTirada[(int)Categoria.Escalera] > 0)
 			{
 				dadosTirar = tiradas.Count - 5;
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
 				dadosTirar = tiradas.Count - 3;
 			}
@@ -1637,20 +1637,20 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[10] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
 				dadosTirar = tiradas.Count - 5;
-				valor = AppScript.partida.valoresTirada[10];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Full];
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
 				dadosTirar = tiradas.Count - 4;
-				valor = AppScript.partida.valoresTirada[7] > AppScript.partida.valoresTirada[8] ? AppScript.partida.valoresTirada[7] : AppScript.partida.valoresTirada[8];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > AppScript.partida.valoresTirada[(int)Categoria.Trio] ? AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] : AppScript.partida.valoresTirada[(int)Categoria.Trio];
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0)
 			{
 				dadosTirar = tiradas.Count - 3;
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 			}
 			else
 			{
@@ -1701,20 +1701,20 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[10] > 0 || AppScript.partida.valoresTirada[9] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Full] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0)
 			{
 				dadosTirar = tiradas.Count - 5;
-				valor = AppScript.partida.valoresTirada[10] > AppScript.partida.valoresTirada[9] ? AppScript.partida.valoresTirada[10] : AppScript.partida.valoresTirada[9];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Full] > AppScript.partida.valoresTirada[(int)Categoria.Poker] ? AppScript.partida.valoresTirada[(int)Categoria.Full] : AppScript.partida.valoresTirada[(int)Categoria.Poker];
 			}
-			else if(AppScript.partida.valoresTirada[7] > 0 || AppScript.partida.valoresTirada[8] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0)
 			{
 				dadosTirar = tiradas.Count - 4;
-				valor = AppScript.partida.valoresTirada[7] > AppScript.partida.valoresTirada[8] ? AppScript.partida.valoresTirada[7] : AppScript.partida.valoresTirada[8];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > AppScript.partida.valoresTirada[(int)Categoria.Trio] ? AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] : AppScript.partida.valoresTirada[(int)Categoria.Trio];
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0)
 			{
 				dadosTirar = tiradas.Count - 3;
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 			}
 			else
 			{
@@ -1765,25 +1765,25 @@ public class Tirada {
 		else
 		{
 			maximoValor = maximoCategoria;
-			if(AppScript.partida.valoresTirada[15] > 0)
+			if(AppScript.partida.valoresTirada[(int)Categoria.Yatzy] > 0)
 			{
 				dadosTirar = tiradas.Count - 5;
-				valor = AppScript.partida.valoresTirada[15];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Yatzy];
 			}
-			else if(AppScript.partida.valoresTirada[9] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Poker] > 0)
 			{
 				dadosTirar = tiradas.Count - 4;
-				valor = AppScript.partida.valoresTirada[9];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Poker];
 			}
-			else if(AppScript.partida.valoresTirada[8] > 0 || AppScript.partida.valoresTirada[10] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Trio] > 0 || AppScript.partida.valoresTirada[(int)Categoria.Full] > 0)
 			{
 				dadosTirar = tiradas.Count - 3;
-				valor = AppScript.partida.valoresTirada[8];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Trio];
 			}
-			else if(AppScript.partida.valoresTirada[6] > 0 || AppScript.partida.valoresTirada[7] > 0)
+			else if(AppScript.partida.valoresTirada[(int)Categoria.Pareja] > 0 || AppScript.partida.valoresTirada[(int)Categoria.DoblePareja] > 0)
 			{
 				dadosTirar = tiradas.Count - 2;
-				valor = AppScript.partida.valoresTirada[6];
+				valor = AppScript.partida.valoresTirada[(int)Categoria.Pareja];
 			}
 			else
 			{
